@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CallbackExample : MonoBehaviour {
+
+	void PlaySound (string volume) {
+		Debug.Log("called back");
+		// float.Parse throws on text that is not a number in the current culture.
+		GetComponent<AudioSource> ().volume = float.Parse (volume);
+		GetComponent<AudioSource> ().Play ();
+	}
+
+	void ChangeToYellow () {
+		renderer.material.color = Color.yellow;
+	}
+}

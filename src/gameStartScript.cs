@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Resets lives, score and death and high-score flags when the scene starts.
+/// </summary>
+public class gameStartScript : MonoBehaviour {
+	public int NumberOfLive = 3;
+	public Daru daru;
+	public DeathTransition deathTransition;
+	// Use this for initialization
+	void Start () {
+		// Lives come from the inspector, three unless changed.
+		DeathTransition.livesRemaining = NumberOfLive;
+		DaruStates.score = 0;
+		daru.Restarted();
+		deathTransition.AliveState();
+		HighScore.startHighScore = false;
+		DeathTransition.hideDeath = true;
+		DaruStates.AlreadyDead = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
