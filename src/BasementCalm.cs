@@ -8,12 +8,12 @@ public class BasementCalm : MonoBehaviour {
 	void Start () {
 		audio.clip = BasementCalmMusic;
 		audio.loop = true;
+		audio.Play();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-		audio.Play();
 	}
 
 	/// <summary>

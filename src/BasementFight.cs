@@ -8,12 +8,12 @@ public class BasementFight : MonoBehaviour {
 	void Start () {
 		audio.clip = BasementFightMusic;
 		audio.loop = true;
+		audio.volume = 0;
+		audio.Play();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		audio.volume = 0;
-		audio.Play();
 	}
 
 	/// <summary>
