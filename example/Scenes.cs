@@ -314,8 +314,8 @@ public static class Scenes
         Block("BambooGround", "Bamboo", GroundLayer, -300, 0, 500, 40);
         Block("WoodGround", "Wood", GroundLayer, 200, 0, 400, 40);
         Block("DirtGround", "Dirt", GroundLayer, 600, 0, 2200, 40);
-        Block("LeftWall", "Untagged", WallLayer, -310, 300, 10, 310);
-        Block("ClimbWall", "Untagged", WallJumpLayer, -200, 300, 10, 305);
+        Block("LeftWall", "Untagged", WallLayer, -100, 30, 10, 35);
+        Block("ClimbWall", "Untagged", WallJumpLayer, -260, 300, 10, 305);
         Block("Ceiling", "Untagged", CeilingLayer, 100, 34, 60, 10);
         Block("RightWall", "Untagged", WallLayer, 2790, 300, 10, 310);
 

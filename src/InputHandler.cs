@@ -170,7 +170,7 @@ public class InputHandler : MonoBehaviour
             ChargePressed = false;
         }
         // Any right stick tilt past 0.3 sets DPressed; it is cleared only when both axes read
-        // exactly zero.
+        // exactly zero and neither D nor Link is held.
         if (Input.GetAxis("RightAnalogX") > 0.3 || Input.GetAxis("RightAnalogX") < -0.3)
         {
             DPressed = true;
@@ -179,7 +179,7 @@ public class InputHandler : MonoBehaviour
         {
             DPressed = true;
         }
-        if (Input.GetAxis("RightAnalogY") == 0 && Input.GetAxis("RightAnalogX") == 0)
+        if (Input.GetAxis("RightAnalogY") == 0 && Input.GetAxis("RightAnalogX") == 0 && !Input.GetKey(KeyCode.D) && !Input.GetButton("Link"))
         {
             DPressed = false;
         }

@@ -15,7 +15,7 @@ public class gameStartScript : MonoBehaviour {
 		daru.Restarted();
 		deathTransition.AliveState();
 		HighScore.startHighScore = false;
-		DeathTransition.hideDeath = true;
+		DeathTransition.hideDeath = false;
 		DaruStates.AlreadyDead = false;
 	}
 	
