@@ -460,7 +460,7 @@ public static class Scenes
         Place(heavy.gameObject, 1800, 0);
         FlyingEnemyClass flyer = Enemy<FlyingEnemyClass>("FlyingEnemy", daru, 30, 40);
         Place(flyer.gameObject, 2050, 30);
-        Place(Enemy<Dummy>("TrainingDummy", daru, 50, 0).gameObject, 2300, 0);
+        Place(Enemy<Dummy>("TrainingDummy", daru, 50, 0).gameObject, 60, 0);
 
         // Small behaviours of the set.
         Add<Rotator>(Obj("Windmill", 120, 80));
