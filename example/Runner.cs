@@ -15,6 +15,7 @@ public class Runner
     int pendingFrame, pendingCount;
     string lastGui = "";
     readonly List<string> releaseAfterFrame = new List<string>();
+    readonly List<string> releasedLastFrame = new List<string>();
 
     public Runner(TextWriter output) { this.output = output; }
 
@@ -31,7 +32,9 @@ public class Runner
     public void Frame()
     {
         Engine.Frame();
+        releasedLastFrame.Clear();
         foreach (string name in releaseAfterFrame) Input.Set(name, false);
+        releasedLastFrame.AddRange(releaseAfterFrame);
         releaseAfterFrame.Clear();
         Print();
     }
@@ -53,7 +56,13 @@ public class Runner
             case "wait": Frames(int.Parse(rest)); break;
             case "hold": Input.Set(rest, true); break;
             case "release": Input.Set(rest, false); break;
-            case "press": Input.Set(rest, true); releaseAfterFrame.Add(rest); Frame(); break;
+            case "press":
+                // A key pressed again right after a press is first seen up for a frame.
+                if (releasedLastFrame.Contains(rest)) Frame();
+                Input.Set(rest, true);
+                releaseAfterFrame.Add(rest);
+                Frame();
+                break;
             case "axis": Input.SetAxis(args[0], float.Parse(args[1], CultureInfo.InvariantCulture)); break;
             case "type": Input.inputString += rest.Replace("\\b", "\b"); break;
             case "show": Show(rest); break;

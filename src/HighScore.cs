@@ -53,7 +53,7 @@ public class HighScore : MonoBehaviour {
 		// The collectible bonus is added at most once per component, even if AddScore runs again.
 		if(!collectiblesCalculated){
 
-			ScoreMultiplier();
+			score += ScoreMultiplier();
 
 			collectiblesCalculated = true;
 
@@ -93,10 +93,12 @@ public class HighScore : MonoBehaviour {
 		}
 	}
 
-	void ScoreMultiplier(){
+	int ScoreMultiplier(){
 		// The bonus is quadratic in collectibles: a multiplier of 10 with 4 collected adds 10*4*4
 		// = 160.
-		DaruStates.score += DaruStates.scoreMultiplier * DaruStates.collectiblesCollected * DaruStates.collectiblesCollected;
+		int bonus = DaruStates.scoreMultiplier * DaruStates.collectiblesCollected * DaruStates.collectiblesCollected;
+		DaruStates.score += bonus;
+		return bonus;
 	}
 
 	void OnGUI(){
