@@ -345,7 +345,9 @@ public static class Scenes
 
         // Volumes along the way.
         Volume<RespawnGate>("RespawnGate", 180, 10);
-        Volume<HealthRestoreVolume>("HealthRestore", 220, 10).darureference = daru;
+        HealthRestoreVolume restore = Volume<HealthRestoreVolume>("HealthRestore", 220, 10);
+        restore.darureference = daru;
+        restore.oneUse = true;
         for (int i = 1; i <= 3; i++)
         {
             GameObject sparkle = Obj("CollectibleSparkle" + i, 240 + 20 * i, 10);
@@ -383,6 +385,11 @@ public static class Scenes
         area.mainCamera = cameraScript;
         area.fixedCameraLocation = Obj("FixedCameraSpot", 470, 100, -300).transform;
         Volume<CameraLocker>("CameraLock", 500, 20).cameraReference = cameraScript;
+        GameObject target = Obj("CameraTarget", 0, 25);
+        Add<cameraTargetScript>(target);
+        CameraFollow follow = Add<CameraFollow>(Obj("FollowCamera", 0, 25, -100));
+        follow.follow = target.transform;
+        follow.faceTarget = true;
 
         GameObject calm = Obj("BasementCalm", 560, 0);
         calm.AddComponent<AudioSource>();
@@ -537,11 +544,13 @@ public static class Scenes
         Camera("Main Camera", 0, 10, -50);
         Block("TestGround", "Dirt", GroundLayer, -200, 0, 400, 20);
 
-        GameObject mover = Obj("Mover", -100, 30);
+        // The first hero prototype, named as the hero so that the projectile finds it.
+        GameObject mover = Obj("Hakumen", -100, 30);
         Box(mover, 2, 2);
+        mover.AddComponent<Rigidbody>();
         Add<movementScript>(mover);
 
-        GameObject platformer = Obj("Platformer", 0, 1);
+        GameObject platformer = Obj("Platformer", 0, 5);
         platformer.AddComponent<CharacterController>();
         GameObject body = Obj("PlatformerBody", 0, 1, 0, platformer);
         PlatformerPhysics physics = Add<PlatformerPhysics>(platformer);
@@ -555,7 +564,9 @@ public static class Scenes
         character.goRghtFist = right;
         character.goLeftFist = left;
         character.rightFist = Add<ChildScript>(right);
+        character.rightFist.someString = "jab";
         character.leftFist = Add<ChildScript>(left);
+        character.leftFist.someString = "hook";
         character.childScripts = new[] { character.rightFist, character.leftFist };
 
         GameObject sword = Obj("SwordHitbox", 150, 5);

@@ -208,11 +208,11 @@ namespace UnityEngine
                     }
                     else if (Overlap(ba, bb, -1e-3f)) nowTouching.Add((a, b));
                 }
-            foreach (var pair in nowTriggering)
-                if (!triggering.Contains(pair)) Both(pair, "OnTriggerEnter", false);
             foreach (var pair in triggering)
                 if (!nowTriggering.Contains(pair) && !pair.Item1.destroyed && !pair.Item2.destroyed && pair.Item1.enabled && pair.Item2.enabled)
                     Both(pair, "OnTriggerExit", false);
+            foreach (var pair in nowTriggering)
+                if (!triggering.Contains(pair)) Both(pair, "OnTriggerEnter", false);
             foreach (var pair in nowTouching)
                 Both(pair, touching.Contains(pair) ? "OnCollisionStay" : "OnCollisionEnter", true);
             triggering.Clear();
