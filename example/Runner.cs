@@ -127,6 +127,8 @@ public class Runner
             List<string> fields = new List<string>();
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 fields.Add(f.Name + "=" + Describe(f.GetValue(c), 0));
+            if (c is Renderer) fields.Add("color=" + ((Renderer)c).material.color + ", texture=" + Describe(((Renderer)c).material.mainTexture, 0));
+            if (c is AudioSource) fields.Add("volume=" + Describe(((AudioSource)c).volume, 0));
             Write("  " + c.GetType().Name + ": " + string.Join(", ", fields));
         }
     }

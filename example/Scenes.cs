@@ -477,7 +477,7 @@ public static class Scenes
         GameObject river = Obj("River", 400, -20);
         river.AddComponent<Renderer>();
         Add<ScrollingUVs>(river);
-        Add<SuperAwesomeMoveTime>(Obj("Cloud", 300, 150));
+        Add<SuperAwesomeMoveTime>(Obj("Cloud", 300, 150)).speed = 0.5f;
         Add<EyeballLookAt>(Obj("Eyeball", 600, 120)).targetPlayer = daru.transform;
         Add<CenterFinalAttack>(Obj("FinalAttackCenter", 0, 0)).attackCenter = new Vector3(0, 10, 0);
     }
