@@ -508,16 +508,25 @@ public static class Scenes
 
         GameObject boss = Obj("Boss", 0, 150, 50);
         BossControlScript control = Add<BossControlScript>(boss);
-        control.headTiltUp = Obj("HeadTiltUp", 0, 200, 0).transform;
-        control.headTiltDown = Obj("HeadTiltDown", 0, 100, 0).transform;
-        control.lookLeft = Obj("LookLeft", -100, 150, 0).transform;
-        control.lookRight = Obj("LookRight", 100, 150, 0).transform;
+        control.headTiltUp = Look("HeadTiltUp", -20, 0);
+        control.headTiltDown = Look("HeadTiltDown", 20, 0);
+        control.lookLeft = Look("LookLeft", 0, -30);
+        control.lookRight = Look("LookRight", 0, 30);
         control.bosshandReference = Hand<BossHands>("LeftHand", -120, daru);
         control.bosshandReferenceRight = Hand<BossHandsRight>("RightHand", 120, daru);
         GameObject weakSpot = Obj("BossWeakSpot", 0, 60);
         Box(weakSpot, 20, 20, 0, 0, true);
         Add<BossHitBoxEnemy>(weakSpot);
         Add<BossFunTest>(Obj("BossBackdrop", 0, 300, 100)).yPos = 10;
+        MediumEnemyClass minion = Enemy<MediumEnemyClass>("Light_Enemy", daru, 20, 30);
+        UnityEngine.Object.Instantiate(minion.gameObject, new Vector3(-200, 0, 0), Quaternion.identity);
+    }
+
+    static Transform Look(string name, float x, float y)
+    {
+        GameObject look = Obj(name, 0, 150, 50);
+        look.transform.rotation = Quaternion.Euler(x, y, 0);
+        return look.transform;
     }
 
     static T Hand<T>(string name, float x, Daru daru) where T : MonoBehaviour
@@ -528,7 +537,7 @@ public static class Scenes
         T script = Add<T>(hand);
         Dictionary<string, Vector3> spots = new Dictionary<string, Vector3>
         {
-            { "handPositionTop", new Vector3(x, 80, 0) }, { "handPositionBottom", new Vector3(x, 50, 0) },
+            { "handPositionTop", new Vector3(x, 40, 0) }, { "handPositionBottom", new Vector3(x, 10, 0) },
             { "handVertSlamStart", new Vector3(0, 150, 0) }, { "handVertSlamEnd", new Vector3(0, 10, 0) },
             { "handHoriAttackStart", new Vector3(x * 2, 15, 0) }, { "handHoriAttackEnd", new Vector3(-x * 2, 15, 0) },
             { "handFallBackPosition", new Vector3(x * 1.5f, 120, 0) }

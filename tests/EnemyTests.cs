@@ -1,0 +1,269 @@
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests
+{
+    static Play Level()
+    {
+        Play play = new Play(3);
+        play.Frames(5);
+        return play;
+    }
+
+    [Fact]
+    public void The_medium_enemy_idles_chases_winds_up_and_hits_reacts_is_launched_at_low_health_and_dies()
+    {
+        using (Play play = Level())
+        {
+            MediumEnemyClass enemy = play.Get<MediumEnemyClass>("MediumEnemy");
+            SuperSprite sprite = play.Get<SuperSprite>("MediumEnemy");
+            Assert.Equal(0, sprite.GetCurAnim().index);
+            Assert.Equal(0, enemy.velocity.x);
+            play.Put("Hakumen", 1340, 0);
+            play.Frames(2);
+            Assert.Equal(30, enemy.velocity.x);
+            for (int i = 0; i < 150 && !enemy.aboutToAttack; i++) play.Frames(1);
+            Assert.True(enemy.aboutToAttack);
+            Assert.InRange(enemy.transform.position.x, 1325f, 1340f);
+            Assert.Equal(11, sprite.GetCurAnim().index);
+            play.Frames(30);
+            Assert.Equal(90, play.Hero.DaruCurrentHealth);
+            Assert.False(play.Get<LineRenderer>("MediumEnemy").enabled);
+
+            enemy.Hit();
+            play.Frames(2);
+            Assert.Equal(40, enemy.enemyHealth);
+            Assert.Equal(1, sprite.GetCurAnim().index);
+            Assert.True(play.Get<LineRenderer>("MediumEnemy").enabled);
+            Assert.Equal(new Vector3(enemy.transform.position.x + 10, 25, 1), play.Get<LineRenderer>("MediumEnemy").positions[1] - new Vector3(0, enemy.transform.position.y, 0));
+
+            play.Put("Hakumen", 1100, 0);
+            play.Frames(60);
+            enemy.enemyHealth = 10;
+            enemy.Hit();
+            play.Frames(2);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.FlyingUpwards, enemy.enemystates);
+            Assert.Equal(Color.red, enemy.transform.GetChild(0).renderer.material.color);
+            play.Frames(200);
+            Assert.Null(play.Find("MediumEnemy"));
+            Assert.Contains("cawSurprise", play.Text);
+        }
+    }
+}
+
+public class EnemyKindTests
+{
+    static Play Level()
+    {
+        Play play = new Play(3);
+        play.Frames(5);
+        return play;
+    }
+
+    [Fact]
+    public void The_super_medium_dashes_retreats_alerts_at_zero_and_dies_only_from_a_landed_launch()
+    {
+        using (Play play = Level())
+        {
+            SuperMediumEnemyClass enemy = play.Get<SuperMediumEnemyClass>("SuperMediumEnemy");
+            play.Frames(1);
+            enemy.Pounce();
+            Assert.Equal(-100, enemy.velocity.x);
+            Assert.True(enemy.collider.isTrigger);
+            enemy.Retreat();
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Retreating, enemy.enemystates);
+            Assert.Equal(50, enemy.velocity.x);
+            play.Frames(120);
+            enemy.enemyHealth = 10;
+            enemy.Hit();
+            play.Frames(100);
+            Assert.Equal(0, enemy.enemyHealth);
+            Assert.NotNull(play.Find("SuperMediumEnemyYButton(Clone)"));
+            Assert.NotNull(play.Find("SuperMediumEnemy"));
+            DaruStates.chargeLevel = 1;
+            enemy.Launched();
+            for (int i = 0; i < 300 && play.Find("SuperMediumEnemy") != null; i++) play.Frames(1);
+            Assert.Null(play.Find("SuperMediumEnemy"));
+            Assert.True(enemy.deadLaunch);
+            Assert.NotNull(play.Find("SuperMediumEnemyDeadText(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void The_heavy_launches_the_hero_from_fifty_staggers_and_is_knocked_over_with_dust_and_a_shake()
+    {
+        using (Play play = Level())
+        {
+            HeavyEnemyClass heavy = play.Get<HeavyEnemyClass>("HeavyEnemy");
+            play.Put("Hakumen", 1755, 0);
+            play.Frames(2);
+            Assert.True(heavy.aboutToAttack);
+            Assert.Contains("ABOUT TO HIT YOU", play.Text);
+            play.Frames(30);
+            Assert.Equal(DaruStates.PlayerModes.LaunchedByEnemy, play.Hero.playerMode);
+            Assert.True(play.Hero.DaruCurrentHealth < 100);
+
+            play.Put("Hakumen", 1500, 0);
+            play.Frames(100);
+            ParticleEmitter dust = heavy.particleEmitter;
+            heavy.enemyHealth = 10;
+            heavy.Hit();
+            bool shook = false;
+            for (int i = 0; i < 400 && play.Find("HeavyEnemy") != null; i++)
+            {
+                play.Frames(1);
+                shook |= play.Get<iTweenEvent>("Main Camera").playing;
+            }
+            Assert.True(shook);
+            Assert.Null(play.Find("HeavyEnemy"));
+            Assert.True(dust.particleCount > 1);
+            Assert.NotNull(play.Find("HeavyEnemyDeath(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void The_flyer_flits_swoops_when_level_hits_within_twelve_is_knocked_back_and_dies_with_its_text()
+    {
+        using (Play play = Level())
+        {
+            FlyingEnemyClass flyer = play.Get<FlyingEnemyClass>("FlyingEnemy");
+            Vector3 start = flyer.transform.position;
+            play.Put("Hakumen", 2020, 0);
+            play.Frames(20);
+            Assert.NotEqual(start, flyer.transform.position);
+            play.Put("Hakumen", 2030, flyer.transform.position.y);
+            play.Frames(1);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Attacking, flyer.enemystates);
+            for (int i = 0; i < 60 && play.Hero.DaruCurrentHealth == 100; i++) play.Frames(1);
+            Assert.Equal(90, play.Hero.DaruCurrentHealth);
+
+            play.Frames(100);
+            flyer.Hit();
+            play.Frames(2);
+            Assert.Equal(20, flyer.enemyHealth);
+            Assert.Equal(60, Mathf.Abs(flyer.velocity.x));
+            play.Frames(60);
+            flyer.enemyHealth = 10;
+            flyer.Hit();
+            play.Frames(40);
+            Assert.Null(play.Find("FlyingEnemy"));
+            Assert.NotNull(play.Find("FlyingEnemyDeadText(Clone)"));
+        }
+    }
+
+    [Fact]
+    public void The_dummy_idles_sways_and_wakes_at_random_and_reacts_to_hits()
+    {
+        using (Play play = new Play(3))
+        {
+            SuperSprite sprite = play.Get<SuperSprite>("TrainingDummy");
+            bool swayed = false, woke = false;
+            for (int i = 0; i < 2600 && !(swayed && woke); i++)
+            {
+                play.Frames(1);
+                swayed |= sprite.GetCurAnim().index == 1;
+                woke |= sprite.GetCurAnim().index == 3;
+            }
+            Assert.True(swayed && woke);
+            play.Frames(30);
+            Assert.Equal(0, sprite.GetCurAnim().index);
+            play.Get<Dummy>("TrainingDummy").Hit();
+            Assert.Equal(2, sprite.GetCurAnim().index);
+            play.Frames(20);
+            Assert.Equal(3, sprite.GetCurAnim().index);
+        }
+    }
+
+    [Fact]
+    public void Enemies_react_with_launch_speeds_by_charge_level_recovery_clocks_knockback_and_a_hit_flash()
+    {
+        using (Play play = new Play(3))
+        {
+            play.Frames(2);
+            Dummy enemy = play.Get<Dummy>("TrainingDummy");
+            float[] divisors = { 3, 2, 1 };
+            for (int level = 1; level <= 3; level++)
+            {
+                DaruStates.chargeLevel = level;
+                enemy.Launched();
+                Assert.Equal(new Vector3(0, 400, 0) / divisors[level - 1], enemy.velocity);
+                Assert.Equal(0, DaruStates.chargeLevel);
+            }
+            DaruStates.chargeLevel = 2;
+            enemy.LaunchedDiagonalLEFT();
+            Assert.Equal(new Vector3(-200, 250, 0), enemy.velocity);
+            DaruStates.chargeLevel = 3;
+            enemy.LaunchedHorizontalLEFT();
+            Assert.Equal(new Vector3(-400, -40, 0), enemy.velocity);
+            DaruStates.chargeLevel = 0;
+            enemy.LaunchedDiagonalRIGHT();
+            Assert.Equal(new Vector3(-400, -40, 0), enemy.velocity);
+
+            for (int i = 0; i < 145; i++) enemy.LaunchClock();
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Launched, enemy.enemystates);
+            for (int i = 0; i < 10; i++) enemy.LaunchClock();
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Normal, enemy.enemystates);
+            enemy.LinkedTo();
+            for (int i = 0; i < 55; i++) enemy.LinkClock();
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Normal, enemy.enemystates);
+
+            enemy.playerPosition = new Vector3(0, 0, 0);
+            enemy.KnockBack();
+            Assert.Equal(new Vector3(60, 80, 0), enemy.velocity);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.KnockedOver, enemy.enemystates);
+
+            Renderer body = enemy.transform.GetChild(0).renderer;
+            enemy.DaruFinalAttackHit();
+            Assert.Equal(40, enemy.enemyHealth);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.FlyingUpwards, enemy.enemystates);
+            Assert.Equal(Color.red, body.material.color);
+            play.Frames(16);
+            Assert.Equal(Color.white, body.material.color);
+        }
+    }
+}
+
+public class BossTests
+{
+    [Fact]
+    public void The_boss_enters_looks_around_and_every_ten_seconds_a_hand_attacks_while_the_other_falls_back()
+    {
+        using (Play play = new Play(4))
+        {
+            GameObject boss = play.Find("Boss");
+            bool looked = false, shook = false;
+            System.Action<int> run = frames =>
+            {
+                for (int i = 0; i < frames; i++)
+                {
+                    play.Frames(1);
+                    looked |= boss.transform.rotation != Quaternion.identity;
+                    shook |= play.Get<iTweenEvent>("Main Camera").playing;
+                }
+            };
+            run(260);
+            Assert.Equal("Standard", BossControlScript.bossStateTransmitter);
+            Assert.True(boss.transform.position.z > 150);
+            run(242);
+            Assert.Equal("Attack", BossControlScript.bossStateTransmitter);
+            string attacker = BossControlScript.HandChoice == "Left" ? "LeftHand" : "RightHand";
+            string other = attacker == "LeftHand" ? "RightHand" : "LeftHand";
+            run(60);
+            Assert.True(play.Find(other).transform.position.y > 60);
+            Assert.Equal(100, play.Hero.DaruCurrentHealth);
+            run(140);
+            Assert.Equal(90, play.Hero.DaruCurrentHealth);
+            Assert.Contains("SLAMMING DOWN", play.Text);
+            Assert.Contains("DONE ATTACKING", play.Text);
+            Assert.True(shook);
+            Assert.Equal("Standard", BossControlScript.bossStateTransmitter);
+            Assert.False(play.Get<Collider>(attacker).enabled);
+            run(700);
+            Assert.True(looked);
+
+            play.Put("Light_Enemy(Clone)", 0, 55);
+            play.Frames(2);
+            Assert.Contains("YOU HURT THE BOSS DAWG", play.Text);
+        }
+    }
+}
