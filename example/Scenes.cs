@@ -313,7 +313,8 @@ public static class Scenes
         // Ground by kind for the footsteps, walls, a wall-jump wall and a ceiling.
         Block("BambooGround", "Bamboo", GroundLayer, -300, 0, 500, 40);
         Block("WoodGround", "Wood", GroundLayer, 200, 0, 400, 40);
-        Block("DirtGround", "Dirt", GroundLayer, 600, 0, 2200, 40);
+        Block("DirtGround", "Dirt", GroundLayer, 600, 0, 340, 40);
+        Block("FarDirtGround", "Dirt", GroundLayer, 970, 0, 1830, 40);
         Block("LeftWall", "Untagged", WallLayer, -100, 30, 10, 35);
         Block("ClimbWall", "Untagged", WallJumpLayer, -260, 300, 10, 305);
         Block("Ceiling", "Untagged", CeilingLayer, 100, 34, 60, 10);
@@ -454,9 +455,13 @@ public static class Scenes
         waveSpawner.AddComponent<Renderer>();
         Add<EnemyWaveSpawner>(waveSpawner).enemyPrefab = waveEnemy.gameObject;
 
-        Volume<KillVolume>("KillVolume", 950, 10).darureference = daru;
+        KillVolume pit = Volume<KillVolume>("KillVolume", 940, 30, 20);
+        pit.transform.position = new Vector3(955, -60, 0);
+        pit.darureference = daru;
         Volume<FireVolume>("FireVolume", 1000, 10).darureference = daru;
         Volume<OutOfWorldFix>("OutOfWorldFix", 1050, 10).darureference = daru;
+        GameObject stuck = Block("OutOfWorldBlock", "Untagged", 0, 1100, 20, 10, 25);
+        Add<OutOfWorldFix>(stuck).darureference = daru;
         Volume<Goal>("Goal", 2700, 20);
 
         // The enemies, each with room of its own.

@@ -18,6 +18,10 @@ public class CombatTests
     {
         using (Play play = AtDummy())
         {
+            play.Put("Hakumen", 20, 0);
+            play.Do("press A", "wait 30");
+            Assert.Equal(0, DaruStates.Combo);
+            play.Put("Hakumen", 40, 0);
             play.Do("press A", "wait 15");
             Assert.Equal(1, DaruStates.Combo);
             Assert.Equal(10, DaruStates.score);

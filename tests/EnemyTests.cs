@@ -19,6 +19,13 @@ public class EnemyTests
             SuperSprite sprite = play.Get<SuperSprite>("MediumEnemy");
             Assert.Equal(0, sprite.GetCurAnim().index);
             Assert.Equal(0, enemy.velocity.x);
+            for (int i = 0; i < 500 && enemy.enemystates != EnemyHitBehaviour.EnemyStates.Attacking; i++) play.Frames(1);
+            Assert.True(enemy.collider.isTrigger);
+            Assert.Equal(12, sprite.GetCurAnim().index);
+            Assert.True(enemy.velocity.y > 0);
+            play.Frames(160);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Normal, enemy.enemystates);
+            Assert.False(enemy.collider.isTrigger);
             play.Put("Hakumen", 1340, 0);
             play.Frames(2);
             Assert.Equal(30, enemy.velocity.x);

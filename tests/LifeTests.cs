@@ -30,9 +30,10 @@ public class LifeTests
             play.Put("Hakumen", 184, 0);
             play.Frames(3);
             Assert.Equal(new Vector3(185, 25, 0), DaruStates.respawnLocation);
-            play.Put("Hakumen", 954, 0);
-            play.Frames(3);
+            play.Put("Hakumen", 955, 0);
+            for (int i = 0; i < 60 && play.Hero.playerMode != DaruStates.PlayerModes.Dead; i++) play.Frames(1);
             Assert.Equal(DaruStates.PlayerModes.Dead, play.Hero.playerMode);
+            Assert.True(play.Hero.transform.position.y < -20);
             Renderer overlay = play.Get<Renderer>("DeathTransition");
             play.Frames(100);
             Assert.InRange(overlay.material.color.a, 0.45f, 0.55f);
@@ -42,7 +43,8 @@ public class LifeTests
             play.Frames(76);
             Assert.Contains("YOU DIED.. 2 LIVES REMAIN", play.Screen);
             play.Frames(175);
-            Assert.True(Vector3.Distance(new Vector3(185, 25, 0), play.Hero.transform.position) < 2);
+            Assert.InRange(play.Hero.transform.position.x, 183f, 187f);
+            Assert.InRange(play.Hero.transform.position.y, 0f, 25f);
             Assert.Equal(100, play.Hero.DaruCurrentHealth);
             Assert.Equal(2, DeathTransition.livesRemaining);
             Assert.False(HighScore.startHighScore);

@@ -43,6 +43,10 @@ public class WorldTests
             play.Frames(1);
             Assert.Equal(1074, hero.transform.position.x, 1);
             Assert.Contains("GOT YOU COVERED BRO 1 ON COLLISION ENTER", play.Text);
+            play.Put("Hakumen", 1104, 0);
+            play.Frames(3);
+            Assert.Contains("GOT YOU COVERED BRO 1 ON COLLISION STAY", play.Text);
+            Assert.True(hero.transform.position.x > 1120);
 
             play.Put("Hakumen", 2705, 0);
             play.Frames(2);
