@@ -178,16 +178,8 @@ public static class Scenes
     static Daru Hero(float x, float y, GameObject cameraObject)
     {
         GameObject hero = Obj("Hakumen", x, y);
-        hero.tag = "Player";
-        hero.layer = PlayerLayer;
-        hero.transform.localScale = new Vector3(0.2f, 0.2f, -0.2f);
+        Actor(hero, "Player", PlayerLayer, new Vector3(0.2f, 0.2f, -0.2f));
         hero.AddComponent<Renderer>();
-        BoxCollider box = hero.AddComponent<BoxCollider>();
-        box.size = new Vector3(50, 100, 50);
-        box.center = new Vector3(0, 50, 0);
-        hero.AddComponent<AudioSource>();
-        hero.AddComponent<ParticleEmitter>();
-        hero.AddComponent<Rigidbody>();
         SuperSprite sprite = Sprite(hero, 0, 1, 3, 4, 21, 26, 27);
         GameObject body = Obj("Body", x, y, 0, hero);
         body.AddComponent<Renderer>();
@@ -256,6 +248,31 @@ public static class Scenes
         return daru;
     }
 
+    /// <summary>A moving body standing on its position: a 10 by 20 box at a scale of 0.2, sound and particles.</summary>
+    static void Actor(GameObject go, string tag, int layer, Vector3 scale)
+    {
+        go.tag = tag;
+        go.layer = layer;
+        go.transform.localScale = scale;
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(50, 100, 50);
+        box.center = new Vector3(0, 50, 0);
+        go.AddComponent<AudioSource>();
+        go.AddComponent<ParticleEmitter>();
+        go.AddComponent<Rigidbody>();
+    }
+
+    static DeathTransition DeathOverlay(Daru daru)
+    {
+        GameObject overlay = Obj("DeathTransition", 0, 0);
+        overlay.AddComponent<Renderer>();
+        DeathTransition death = Add<DeathTransition>(overlay);
+        death.daruStates = daru;
+        death.transitionModes = DeathTransition.TransitionModes.Spawned;
+        daru.deathTransition = death;
+        return death;
+    }
+
     static GameObject MainCamera(float x, float y)
     {
         GameObject camera = Camera("Main Camera", x, y + 30, -245);
@@ -269,20 +286,12 @@ public static class Scenes
     static T Enemy<T>(string name, Daru daru, float health, float moveSpeed) where T : EnemyHitBehaviour
     {
         GameObject go = new GameObject(name);
-        go.layer = EnemyLayer;
-        go.tag = "Enemy";
-        go.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-        BoxCollider box = go.AddComponent<BoxCollider>();
-        box.size = new Vector3(50, 100, 50);
-        box.center = new Vector3(0, 50, 0);
+        Actor(go, "Enemy", EnemyLayer, new Vector3(0.2f, 0.2f, 0.2f));
         go.AddComponent<LineRenderer>();
-        go.AddComponent<ParticleEmitter>();
-        go.AddComponent<AudioSource>();
         SuperSprite sprite = Sprite(go, 0, 1, 4, 5);
         GameObject flash = new GameObject("Body");
         flash.transform.parent = go.transform;
         flash.AddComponent<Renderer>();
-        go.AddComponent<Rigidbody>();
         T enemy = Add<T>(go);
         enemy.Player = sprite;
         enemy.layerMasks = Masks();
@@ -326,12 +335,7 @@ public static class Scenes
 
         // Start of play, HUD, overlays and menus.
         GameObject manager = Obj("GameManager", 0, 0);
-        GameObject overlay = Obj("DeathTransition", 0, 0);
-        overlay.AddComponent<Renderer>();
-        DeathTransition death = Add<DeathTransition>(overlay);
-        death.daruStates = daru;
-        death.transitionModes = DeathTransition.TransitionModes.Spawned;
-        daru.deathTransition = death;
+        DeathTransition death = DeathOverlay(daru);
         gameStartScript start = Add<gameStartScript>(manager);
         start.daru = daru;
         start.deathTransition = death;
@@ -504,12 +508,7 @@ public static class Scenes
         GameObject cameraObject = MainCamera(0, 0);
         Daru daru = Hero(0, 0, cameraObject);
         Add<InputHandler>(Obj("InputHandler", 0, 0));
-        GameObject overlay = Obj("DeathTransition", 0, 0);
-        overlay.AddComponent<Renderer>();
-        DeathTransition death = Add<DeathTransition>(overlay);
-        death.daruStates = daru;
-        death.transitionModes = DeathTransition.TransitionModes.Spawned;
-        daru.deathTransition = death;
+        DeathOverlay(daru);
 
         GameObject boss = Obj("Boss", 0, 150, 50);
         BossControlScript control = Add<BossControlScript>(boss);

@@ -3,17 +3,10 @@ using Xunit;
 
 public class EnemyTests
 {
-    static Play Level()
-    {
-        Play play = new Play(3);
-        play.Frames(5);
-        return play;
-    }
-
     [Fact]
     public void The_medium_enemy_idles_chases_winds_up_and_hits_reacts_is_launched_at_low_health_and_dies()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             MediumEnemyClass enemy = play.Get<MediumEnemyClass>("MediumEnemy");
             SuperSprite sprite = play.Get<SuperSprite>("MediumEnemy");
@@ -60,17 +53,10 @@ public class EnemyTests
 
 public class EnemyKindTests
 {
-    static Play Level()
-    {
-        Play play = new Play(3);
-        play.Frames(5);
-        return play;
-    }
-
     [Fact]
     public void The_super_medium_dashes_retreats_alerts_at_zero_and_dies_only_from_a_landed_launch()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             SuperMediumEnemyClass enemy = play.Get<SuperMediumEnemyClass>("SuperMediumEnemy");
             play.Frames(1);
@@ -99,7 +85,7 @@ public class EnemyKindTests
     [Fact]
     public void The_heavy_launches_the_hero_from_fifty_staggers_and_is_knocked_over_with_dust_and_a_shake()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             HeavyEnemyClass heavy = play.Get<HeavyEnemyClass>("HeavyEnemy");
             play.Put("Hakumen", 1755, 0);
@@ -131,7 +117,7 @@ public class EnemyKindTests
     [Fact]
     public void The_flyer_flits_swoops_when_level_hits_within_twelve_is_knocked_back_and_dies_with_its_text()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             FlyingEnemyClass flyer = play.Get<FlyingEnemyClass>("FlyingEnemy");
             Vector3 start = flyer.transform.position;

@@ -23,6 +23,14 @@ public sealed class Play : IDisposable
         Runner.Start(scene);
     }
 
+    /// <summary>The level, five frames in.</summary>
+    public static Play Level()
+    {
+        Play play = new Play(3);
+        play.Frames(5);
+        return play;
+    }
+
     static void ResetStatics()
     {
         IEnumerable<FieldInfo> fields = typeof(Daru).Assembly.GetTypes()

@@ -4,17 +4,10 @@ using Xunit;
 
 public class WorldTests
 {
-    static Play Level()
-    {
-        Play play = new Play(3);
-        play.Frames(5);
-        return play;
-    }
-
     [Fact]
     public void Volumes_launch_heal_once_push_right_and_the_goal_starts_the_high_score_and_the_walk()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             Daru hero = play.Hero;
             play.Put("Hakumen", 1004, 0);
@@ -60,7 +53,7 @@ public class WorldTests
     [Fact]
     public void The_camera_follows_with_lead_and_snap_and_obeys_its_triggers()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             GameObject camera = play.Find("Main Camera");
             cameraMoveScript script = camera.GetComponent<cameraMoveScript>();
@@ -105,7 +98,7 @@ public class WorldTests
     [Fact]
     public void Waves_spawn_in_turn_complete_the_battle_and_leaving_early_resets_it()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             SpawnVolumeScript battle = play.Get<SpawnVolumeScript>("BattleVolume");
             play.Put("Hakumen", 760, 0);
@@ -140,7 +133,7 @@ public class WorldTests
     [Fact]
     public void Dialogue_shows_a_cycling_portrait_and_steps_through_its_text_once()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             play.Put("Hakumen", 392, 0);
             play.Frames(30);
@@ -162,7 +155,7 @@ public class WorldTests
     [Fact]
     public void Tweened_props_open_and_close_fall_move_rotate_chain_and_reset()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             float gate = play.Find("Gate").transform.position.y;
             play.Put("Hakumen", 340, 0);
@@ -205,7 +198,7 @@ public class WorldTests
     [Fact]
     public void Footsteps_and_landings_sound_by_ground_and_the_fight_music_replaces_the_calm_inside_its_volume()
     {
-        using (Play play = Level())
+        using (Play play = Play.Level())
         {
             play.Do("axis Horizontal 1", "wait 30");
             Assert.Matches("sound: BambooWalk[1-6] at", play.Text);
