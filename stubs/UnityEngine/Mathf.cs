@@ -61,6 +61,6 @@ namespace UnityEngine
 
         // The int form leaves max out; the float form may return max.
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
+        public static float Range(float min, float max) { return min + (float)(source.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min); }
     }
 }
