@@ -9,14 +9,14 @@ public class PropTests
         using (Play play = new Play(3))
         {
             play.Frames(10);
-            Assert.Equal(10, play.Find("Windmill").transform.eulerAngles.z, 2);
+            Assert.Equal(Quaternion.Euler(0, 0, 10), play.Find("Windmill").transform.rotation);
             Assert.True(play.Get<Renderer>("GhostSign").material.color.a > 0.99f);
             play.Do("hold B", "wait 1");
             Assert.True(play.Get<Renderer>("GhostSign").material.color.a < 0.01f);
             Assert.Equal(new Vector2(0.22f, 0), play.Get<Renderer>("River").material.textureOffsets["_MainTex"]);
             Assert.True(play.Find("Cloud").transform.position.y > 150.2f);
             Vector3 toHero = play.Hero.transform.position - play.Find("Eyeball").transform.position;
-            Assert.True(Vector3.Angle(play.Find("Eyeball").transform.forward, toHero) < 0.1f);
+            Assert.True(Vector3.Dot(play.Find("Eyeball").transform.forward, toHero.normalized) > 0.9999f);
             play.Put("Hakumen", 20, 0);
             play.Frames(1);
             Assert.Equal(new Vector3(20, 10, 0), play.Find("FinalAttackCenter").transform.position);

@@ -173,12 +173,12 @@ public class WorldTests
             play.Frames(110);
             Assert.Equal(0, play.Find("TowerPlatOne").transform.position.y, 3);
             Assert.Equal(120, play.Find("FinalPlatform").transform.position.y, 3);
-            Assert.Equal(90, play.Find("FinalPlatform").transform.eulerAngles.z, 1);
+            Assert.Equal(Quaternion.Euler(0, 0, 90), play.Find("FinalPlatform").transform.rotation);
 
             play.Do("send FireWall DropDownComplete", "wait 160");
             GameObject fire = play.Find("FireWall");
             Assert.Equal(new Vector3(1000, 200, 0), fire.transform.position);
-            Assert.Equal(180, fire.transform.eulerAngles.z, 1);
+            Assert.Equal(Quaternion.Euler(0, 0, 180), fire.transform.rotation);
 
             play.Do("send CallbackBell Play", "wait 30");
             Assert.Contains("called back", play.Text);

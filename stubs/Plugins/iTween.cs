@@ -50,7 +50,7 @@ public class iTweenEvent : MonoBehaviour
                 transform.localPosition = startPosition + amount * t;
                 break;
             case TweenType.RotateBy:
-                transform.localRotation = startRotation * Quaternion.Euler(amount * t);
+                transform.localRotation = startRotation * Quaternion.Euler(amount.x * t, amount.y * t, amount.z * t);
                 break;
             case TweenType.ShakePosition:
                 float fade = 1 - t;

@@ -19,8 +19,6 @@ namespace UnityEngine
 
         public void Play() { Engine.Report("sound", Name(clip) + " on " + name); }
         public void PlayOneShot(AudioClip clip) { Engine.Report("sound", Name(clip) + " on " + name); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
-        public void Stop() { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Engine.Report("sound", Name(clip) + " at " + position); }
     }
 }

@@ -201,7 +201,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
-            invocations.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
+            invocations.RemoveAll(i => i.target == (object)target && i.method == method);
         }
 
         static void RunInvokes()
@@ -313,14 +313,11 @@ namespace UnityEngine
         /// <summary>0.02 s a frame, scaled; inside FixedUpdate it is the fixed step.</summary>
         public static float deltaTime { get { return Engine.inFixedUpdate ? fixedDeltaTime : 0.02f * timeScale; } }
         public static float time { get { return (float)Engine.time; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Engine.Report("log", message == null ? "Null" : message.ToString()); }
-        public static void LogError(object message) { Engine.Report("error", message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Engine.Report("log", message == null ? "Null" : message.ToString()); }
     }
 
     public static class Application

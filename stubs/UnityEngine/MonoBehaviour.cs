@@ -14,7 +14,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
@@ -24,8 +23,6 @@ namespace UnityEngine
             if (m == null) { Engine.Report("error", "Coroutine '" + methodName + "' couldn't be started"); return null; }
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Coroutine

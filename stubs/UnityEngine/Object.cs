@@ -43,13 +43,6 @@ namespace UnityEngine
             return clone;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            GameObject go = original as GameObject;
-            if ((object)go == null) go = ((Component)original).gameObject;
-            return Instantiate(original, go.transform.position, go.transform.rotation);
-        }
-
         /// <summary>The object leaves the scene at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
@@ -159,7 +152,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component { return gameObject_.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject_.GetComponent(type); }
         public Component GetComponent(string type) { return gameObject_.GetComponent(type); }
-        public void SendMessage(string methodName, object value) { gameObject_.SendMessage(methodName, value); }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -172,8 +164,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
     }
-
-    public class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute

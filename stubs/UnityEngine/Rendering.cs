@@ -24,10 +24,9 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         public Vector2 mainTextureScale = Vector2.one;
-        public Shader shader;
         public readonly Dictionary<string, Vector2> textureOffsets = new Dictionary<string, Vector2>();
 
-        public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
+        public Material() { }
 
         public Material(Material source)
         {
@@ -35,7 +34,6 @@ namespace UnityEngine
             color = source.color;
             mainTexture = source.mainTexture;
             mainTextureScale = source.mainTextureScale;
-            shader = source.shader;
             foreach (var pair in source.textureOffsets) textureOffsets[pair.Key] = pair.Value;
         }
 
@@ -57,7 +55,7 @@ namespace UnityEngine
         {
             get
             {
-                if (materials_ == null || materials_.Length == 0) materials_ = new Material[] { new Material((Shader)null) };
+                if (materials_ == null || materials_.Length == 0) materials_ = new Material[] { new Material() };
                 return materials_;
             }
             set { materials_ = value; }
@@ -88,9 +86,7 @@ namespace UnityEngine
         public float farClipPlane = 1000;
         public float nearClipPlane = 0.3f;
         public Color backgroundColor = Color.black;
-        public float fieldOfView = 60;
-
-        public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
+        public float fov = 60;
 
         /// <summary>The camera tagged MainCamera.</summary>
         public static Camera main
@@ -106,7 +102,7 @@ namespace UnityEngine
         /// perspective view along the camera's forward axis.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float halfHeight = p.z * Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float halfHeight = p.z * Mathf.Sin(fov * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fov * 0.5f * Mathf.Deg2Rad);
             float halfWidth = halfHeight * Screen.width / Screen.height;
             float nx = p.x / Screen.width * 2 - 1, ny = p.y / Screen.height * 2 - 1;
             return transform.position + transform.rotation * new Vector3(nx * halfWidth, ny * halfHeight, p.z);
@@ -118,7 +114,6 @@ namespace UnityEngine
         public static Color color;
         public static void DrawSphere(Vector3 center, float radius) { }
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
     public static class Screen
