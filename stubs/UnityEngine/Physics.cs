@@ -1,8 +1,9 @@
 // Stand-in for the engine's physics. Colliders are axis-aligned boxes: a plain stand-in that
 // leaves rotation out of bounds (scale is applied). Rays find the nearest entry point within their
 // length and ignore colliders that hold their origin; masks test 1 << layer; disabled colliders
-// take part in nothing. After each FixedUpdate, trigger enter/exit and collision enter/stay
-// messages go to the behaviours on both sides.
+// take part in nothing. After each FixedUpdate, trigger exit/enter and collision enter/stay
+// messages go to the behaviours on both sides of each pair that has a Rigidbody or a
+// CharacterController on at least one side, as in the engine.
 using System;
 using System.Collections.Generic;
 
