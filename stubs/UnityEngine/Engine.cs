@@ -16,7 +16,6 @@ namespace UnityEngine
             public int frame;
             public string kind;
             public string text;
-            public override string ToString() { return frame + " " + kind + ": " + text; }
         }
 
         class Invocation
@@ -40,7 +39,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Invocation> invocations = new List<Invocation>();
         static readonly List<Routine> routines = new List<Routine>();
-        static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        static readonly List<Object> destroys = new List<Object>();
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         static int pendingLoad = -1;
         static double fixedAccumulator;
@@ -267,18 +266,14 @@ namespace UnityEngine
             }
         }
 
-        internal static void QueueDestroy(Object obj, double delay = 0)
-        {
-            destroys.Add(new KeyValuePair<Object, double>(obj, time + delay));
-        }
+        internal static void QueueDestroy(Object obj) { destroys.Add(obj); }
 
         static void RunDestroys()
         {
-            foreach (var pending in destroys.ToArray())
+            Object[] pending = destroys.ToArray();
+            destroys.Clear();
+            foreach (Object obj in pending)
             {
-                if (pending.Value > time + 1e-7) continue;
-                destroys.Remove(pending);
-                Object obj = pending.Key;
                 if (obj.destroyed) continue;
                 GameObject go = obj as GameObject;
                 if ((object)go != null) DestroyHierarchy(go);
@@ -331,7 +326,6 @@ namespace UnityEngine
     {
         public string text = "";
 
-        public TextAsset() { }
         public TextAsset(string text) { this.text = text; }
         public override string ToString() { return text; }
     }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
         public static float Sin(float f) { return (float)System.Math.Sin(f); }
         public static float Cos(float f) { return (float)System.Math.Cos(f); }
-        public static float Acos(float f) { return (float)System.Math.Acos(f); }
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
         public static int RoundToInt(float f) { return (int)System.Math.Round(f, System.MidpointRounding.ToEven); }

@@ -48,11 +48,6 @@ namespace UnityEngine
         {
             if ((object)obj != null) Engine.QueueDestroy(obj);
         }
-
-        public static void Destroy(Object obj, float t)
-        {
-            if ((object)obj != null) Engine.QueueDestroy(obj, t);
-        }
     }
 
     public class GameObject : Object
@@ -153,11 +148,11 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObject_.GetComponent(type); }
         public Component GetComponent(string type) { return gameObject_.GetComponent(type); }
 
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
+        public Renderer renderer { get { return gameObject_.renderer; } }
+        public Collider collider { get { return gameObject_.collider; } }
+        public AudioSource audio { get { return gameObject_.audio; } }
+        public Camera camera { get { return gameObject_.camera; } }
+        public ParticleEmitter particleEmitter { get { return gameObject_.particleEmitter; } }
     }
 
     public class Behaviour : Component
