@@ -120,14 +120,20 @@ public class Runner
     {
         GameObject go = GameObject.Find(name);
         if (go == null) { Write("no object " + name); return; }
-        Write(go.name + " at " + go.transform.position + " tag " + go.tag + " layer " + go.layer);
+        Write(go.name + " at " + go.transform.position + " rotation " + go.transform.rotation.eulerAngles + " tag " + go.tag + " layer " + go.layer);
         foreach (Component c in Engine.ComponentsOf<Component>(go))
         {
             if (c is Transform) continue;
             List<string> fields = new List<string>();
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 fields.Add(f.Name + "=" + Describe(f.GetValue(c), 0));
-            if (c is Renderer) fields.Add("color=" + ((Renderer)c).material.color + ", texture=" + Describe(((Renderer)c).material.mainTexture, 0));
+            if (c is Renderer)
+            {
+                Material material = ((Renderer)c).material;
+                Vector2 offset;
+                material.textureOffsets.TryGetValue("_MainTex", out offset);
+                fields.Add("color=" + material.color + ", texture=" + Describe(material.mainTexture, 0) + ", offset=" + offset + ", scale=" + material.mainTextureScale);
+            }
             if (c is AudioSource) fields.Add("volume=" + Describe(((AudioSource)c).volume, 0));
             Write("  " + c.GetType().Name + ": " + string.Join(", ", fields));
         }

@@ -12,6 +12,9 @@ public static class Scenes
 {
     public const int GroundLayer = 8, WallLayer = 9, WallJumpLayer = 10, CeilingLayer = 11, EnemyLayer = 12, PlayerLayer = 13, PatrolLayer = 14;
 
+    /// <summary>The medium enemy's looping animations: those whose end no script waits for.</summary>
+    static readonly int[] MediumLoops = { 0, 2, 4, 6, 8, 12 };
+
     public static void Register()
     {
         Engine.RegisterScene(0, SplashOne);
@@ -108,7 +111,7 @@ public static class Scenes
         return go;
     }
 
-    static iTweenEvent Tween(GameObject go, string name, iTweenEvent.TweenType type, Vector3 amount, float time, string onComplete = "", string onCompleteParams = "")
+    static iTweenEvent Tween(GameObject go, string name, iTweenEvent.TweenType type, Vector3 amount, float time, string onComplete = "", string onCompleteParams = "", bool playAutomatically = false)
     {
         iTweenEvent e = go.AddComponent<iTweenEvent>();
         e.tweenName = name;
@@ -117,6 +120,7 @@ public static class Scenes
         e.time = time;
         e.onComplete = onComplete;
         e.onCompleteParams = onCompleteParams;
+        e.playAutomatically = playAutomatically;
         return e;
     }
 
@@ -192,6 +196,8 @@ public static class Scenes
         daru.moveSpeed = 100;
         daru.gravity = 6;
         daru.jumpSpeed = 150;
+        daru.slideSoundTiming = 0.5f;
+        daru.chargeSoundTiming = 1;
         daru.AttackOffset = new Vector3(-10, 10, 0);
         daru.landingParticleGenerator = Effect("LandingDust");
         daru.walkingSmokePrefab = Effect("WalkingSmoke");
@@ -235,7 +241,7 @@ public static class Scenes
 
         GameObject engine = Obj("TandemEngine", x - 40, y + 40);
         engine.AddComponent<Renderer>();
-        Tween(engine, "tandemRun", iTweenEvent.TweenType.MoveBy, new Vector3(300, 0, 0), 10);
+        Tween(engine, "tandemRun", iTweenEvent.TweenType.MoveBy, new Vector3(300, 0, 0), 10, "", "", true);
         TandemEngineReset reset = Add<TandemEngineReset>(engine);
         reset.iTweenObject = engine;
         Add<tandemEngine>(engine).Player = Sprite(engine, 0);
@@ -281,14 +287,14 @@ public static class Scenes
         return camera;
     }
 
-    /// <summary>An enemy prefab: sprite, collider on the enemy layer, health bar line, particles,
-    /// sound, a child whose renderer flashes on hits, and its effect prefabs.</summary>
-    static T Enemy<T>(string name, Daru daru, float health, float moveSpeed) where T : EnemyHitBehaviour
+    /// <summary>An enemy prefab: sprite (with the animations that loop), collider on the enemy layer,
+    /// health bar line, particles, sound, a child whose renderer flashes on hits, and its effect prefabs.</summary>
+    static T Enemy<T>(string name, Daru daru, float health, float moveSpeed, params int[] looping) where T : EnemyHitBehaviour
     {
         GameObject go = new GameObject(name);
         Actor(go, "Enemy", EnemyLayer, new Vector3(0.2f, 0.2f, 0.2f));
         go.AddComponent<LineRenderer>();
-        SuperSprite sprite = Sprite(go, 0, 1, 4, 5);
+        SuperSprite sprite = Sprite(go, looping);
         GameObject flash = new GameObject("Body");
         flash.transform.parent = go.transform;
         flash.AddComponent<Renderer>();
@@ -350,7 +356,7 @@ public static class Scenes
 
         // Volumes along the way.
         Volume<RespawnGate>("RespawnGate", 180, 10);
-        HealthRestoreVolume restore = Volume<HealthRestoreVolume>("HealthRestore", 220, 10);
+        HealthRestoreVolume restore = Volume<HealthRestoreVolume>("HealthRestore", 1260, 10);
         restore.darureference = daru;
         restore.oneUse = true;
         for (int i = 1; i <= 3; i++)
@@ -430,18 +436,17 @@ public static class Scenes
         fire.iTweenEventName4 = "";
         GameObject bell = Obj("CallbackBell", 720, 20);
         bell.AddComponent<Renderer>();
-        bell.AddComponent<AudioSource>();
+        bell.AddComponent<AudioSource>().clip = new AudioClip("BellSound");
         Add<CallbackExample>(bell);
-        Tween(bell, "ring", iTweenEvent.TweenType.ShakePosition, new Vector3(2, 2, 0), 0.5f, "PlaySound", "0.5");
-        Tween(bell, "paint", iTweenEvent.TweenType.RotateBy, new Vector3(0, 90, 0), 0.5f, "ChangeToYellow");
+        Tween(bell, "ring", iTweenEvent.TweenType.ShakePosition, new Vector3(2, 2, 0), 0.5f, "PlaySound", "0.5", true);
+        Tween(bell, "paint", iTweenEvent.TweenType.RotateBy, new Vector3(0, 90, 0), 0.5f, "ChangeToYellow", "", true);
 
         // A battle of two waves; its end opens the battle door and starts the fire wall.
-        GameObject battleDoor = Obj("BattleDoor", 860, 30);
-        battleDoor.AddComponent<Renderer>();
+        GameObject battleDoor = Block("BattleDoor", "Untagged", WallLayer, 855, 200, 10, 205);
         Tween(battleDoor, "battleDoorOpen", iTweenEvent.TweenType.MoveBy, new Vector3(0, 60, 0), 1);
         Tween(battleDoor, "battleDoorReset", iTweenEvent.TweenType.ShakePosition, new Vector3(3, 0, 0), 0.5f);
         Tween(fireWall, "fireReset", iTweenEvent.TweenType.ShakePosition, new Vector3(3, 0, 0), 0.5f);
-        MediumEnemyClass waveEnemy = Enemy<MediumEnemyClass>("Light_Enemy", daru, 20, 30);
+        MediumEnemyClass waveEnemy = Enemy<MediumEnemyClass>("Light_Enemy", daru, 20, 30, MediumLoops);
         SpawnVolumeScript battle = Volume<SpawnVolumeScript>("BattleVolume", 750, 100, 80);
         battle.iTweenObject = battleDoor;
         battle.iTweenEventNameBattleFinished = "battleDoorOpen";
@@ -459,24 +464,31 @@ public static class Scenes
         waveSpawner.AddComponent<Renderer>();
         Add<EnemyWaveSpawner>(waveSpawner).enemyPrefab = waveEnemy.gameObject;
 
-        KillVolume pit = Volume<KillVolume>("KillVolume", 940, 30, 20);
-        pit.transform.position = new Vector3(955, -60, 0);
+        // The kill volume lies under the ground from the battle door to past the pit, so whatever
+        // falls into the pit meets it.
+        KillVolume pit = Volume<KillVolume>("KillVolume", 900, 160, 400);
+        pit.transform.position = new Vector3(980, -230, 0);
         pit.darureference = daru;
-        Volume<FireVolume>("FireVolume", 1000, 10).darureference = daru;
         Volume<OutOfWorldFix>("OutOfWorldFix", 1050, 10).darureference = daru;
         GameObject stuck = Block("OutOfWorldBlock", "Untagged", 0, 1100, 20, 10, 25);
         Add<OutOfWorldFix>(stuck).darureference = daru;
+        // An enemy in front of the fire, to be launched into it; the health volume comes after.
+        Place(Enemy<MediumEnemyClass>("FireEnemy", daru, 50, 30, MediumLoops).gameObject, 1190, 0);
+        Volume<FireVolume>("FireVolume", 1220, 10).darureference = daru;
         Volume<Goal>("Goal", 2700, 20);
 
         // The enemies, each with room of its own.
-        Place(Enemy<MediumEnemyClass>("MediumEnemy", daru, 50, 30).gameObject, 1300, 0);
-        Place(Enemy<SuperMediumEnemyClass>("SuperMediumEnemy", daru, 50, 30).gameObject, 1550, 0);
-        HeavyEnemyClass heavy = Enemy<HeavyEnemyClass>("HeavyEnemy", daru, 100, 20);
+        Place(Enemy<MediumEnemyClass>("MediumEnemy", daru, 50, 30, MediumLoops).gameObject, 1300, 0);
+        Place(Enemy<SuperMediumEnemyClass>("SuperMediumEnemy", daru, 50, 30, 0, 2, 4, 6, 8).gameObject, 1550, 0);
+        HeavyEnemyClass heavy = Enemy<HeavyEnemyClass>("HeavyEnemy", daru, 100, 20, 0, 2, 4, 8);
         heavy.attackRadius = 50;
+        heavy.playerSightDistance = 150;
         Place(heavy.gameObject, 1800, 0);
-        FlyingEnemyClass flyer = Enemy<FlyingEnemyClass>("FlyingEnemy", daru, 30, 40);
-        Place(flyer.gameObject, 2050, 30);
-        Place(Enemy<Dummy>("TrainingDummy", daru, 50, 0).gameObject, 60, 0);
+        // It sees the hero from as high as a level one launch throws it.
+        FlyingEnemyClass flyer = Enemy<FlyingEnemyClass>("FlyingEnemy", daru, 30, 40, 0, 1, 4, 5, 6);
+        flyer.playerSightDistance = 450;
+        Place(flyer.gameObject, 2300, 30);
+        Place(Enemy<Dummy>("TrainingDummy", daru, 50, 0, 0).gameObject, 60, 0);
 
         // Small behaviours of the set.
         Add<Rotator>(Obj("Windmill", 120, 80));
@@ -522,7 +534,7 @@ public static class Scenes
         Box(weakSpot, 20, 20, 0, 0, true);
         Add<BossHitBoxEnemy>(weakSpot);
         Add<BossFunTest>(Obj("BossBackdrop", 0, 300, 100)).yPos = 10;
-        MediumEnemyClass minion = Enemy<MediumEnemyClass>("Light_Enemy", daru, 20, 30);
+        MediumEnemyClass minion = Enemy<MediumEnemyClass>("Light_Enemy", daru, 20, 30, MediumLoops);
         UnityEngine.Object.Instantiate(minion.gameObject, new Vector3(-200, 0, 0), Quaternion.identity);
     }
 
@@ -561,7 +573,9 @@ public static class Scenes
         GameObject mover = Obj("Hakumen", -100, 30);
         Box(mover, 2, 2);
         mover.AddComponent<Rigidbody>();
-        Add<movementScript>(mover);
+        movementScript moverScript = Add<movementScript>(mover);
+        moverScript.upSpeed = 60;
+        moverScript.uptime = 10;
 
         GameObject platformer = Obj("Platformer", 0, 5);
         platformer.AddComponent<CharacterController>();

@@ -48,8 +48,8 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	public static float finalAttackMeter = 0;
 	public static float daruPunchDamage = 10; // The amount of damage a melee attack does.
 	/// <summary>
-	/// Picks the hit-confirm sound through "AttackConfirm" + (currentCombo+1). Only AttackConfirm1
-	/// to AttackConfirm7 exist, so it must stay between 0 and 6 when MultiHitTest runs.
+	/// Picks the hit-confirm sound through "AttackConfirm" + (currentCombo+1), AttackConfirm1 to
+	/// AttackConfirm8, so it must stay between 0 and 7 when MultiHitTest runs.
 	/// </summary>
 	public static int currentCombo = 0; // The current spot in combo you are on.
 	public static float levelOneChargePower = 0;
@@ -348,6 +348,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 						linkDestination = collider.transform.position;
 						linkedDude = collider.gameObject;
 						ChainRotate();
+						lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>(); // The spark shows at the linked enemy.
 						HitParticleSpawner();
 					}
 					else if(hit.transform.position.y > collider.transform.position.y) // If the ceiling is higher than the position of the enemy they are linking towards, this condition is true.
@@ -366,6 +367,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 						linkDestination = collider.transform.position;
 
 						ChainRotate();
+						lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>();
 						HitParticleSpawner();
 					}
 					else // If all else fails, Daru does not link
@@ -681,11 +683,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 			ChargeMiss();
 		}
 		
+		int level = chargeLevel; // Each launch consumes the level, so every enemy gets it back.
 		foreach(Collider collider in colliders)
 		{
 			lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>();
 			if(lastHitEnemy != null)
 			{
+				chargeLevel = level;
 				ChargeHit();
 				// chargeLevel 0 matches no case, so an uncharged launch deals no charge damage but
 				// still runs SpecialMoveExecuter.
@@ -819,8 +823,10 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	{
 		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
 		
+		int level = chargeLevel;
 		foreach(Collider collider in colliders)
 		{
+			chargeLevel = level;
 			lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>();
 			if(lastHitEnemy != null)
 			{
@@ -860,8 +866,10 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	{
 		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
 		
+		int level = chargeLevel;
 		foreach(Collider collider in colliders)
 		{
+			chargeLevel = level;
 			
 	
 			lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>();
@@ -889,8 +897,10 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	{
 		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
 		
+		int level = chargeLevel;
 		foreach(Collider collider in colliders)
 		{
+			chargeLevel = level;
 			
 	
 			lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>();
@@ -1248,6 +1258,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		playerMode = PlayerModes.Standard;
 		DaruCurrentHealth = DaruStartingHealth;
 		AlreadyDead = false;
+		alreadyHit = false;
 	}
 	public virtual void InstaKill()
 	{
@@ -1317,6 +1328,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		}
 	}
 	public void HitEnder(){
+		alreadyHit = false;
 		if (playerMode != PlayerModes.Dead){
 			playerMode = PlayerModes.Standard;
 		}
@@ -1327,7 +1339,8 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	void OnGUI() {
 		if (playerMode != PlayerModes.Dead){
 			LerpyDerpScore();
-			lerpyScore = Mathf.RoundToInt(lerpyScore);
+			// Rounded toward the real score, so the last small steps still reach it.
+			lerpyScore = lerpyScore < score ? Mathf.CeilToInt(lerpyScore) : Mathf.FloorToInt(lerpyScore);
 		}
 	}
 	
@@ -1595,6 +1608,24 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		}
 		audio.Play();		
 
+	}
+	
+	public void AttackConfirm8()
+	{
+		int chosenNumber = UnityEngine.Random.Range(1,4);
+		switch ( chosenNumber )
+		{
+		case 1:
+			audio.clip = hitConfirmSounds.DaruAttack8 as AudioClip;
+			break;
+		case 2:
+			audio.clip = hitConfirmSounds.DaruAttack8b as AudioClip;
+			break;
+		case 3:
+			audio.clip = hitConfirmSounds.DaruAttack8c as AudioClip;
+			break;
+		}
+		audio.Play();		
 	}
 	
 	public void ChargeStart()

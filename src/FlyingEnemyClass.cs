@@ -30,6 +30,7 @@ public bool hurtTime = true;
 		switch(enemystates){
 		case EnemyStates.Normal:
 			velocity.x = 0f;
+			velocity.y = 0f;
 			LookForPlayer();
 			ApplyVelocity();
 				Falling();
@@ -189,6 +190,7 @@ public override void Attack ()
 			DeadTextParticle ();
 		}
 		CancelInvoke ("LookForNewPosition");
+		CancelInvoke ("GiveUp");
 		
 		if(!amIHit)
 		{

@@ -18,17 +18,17 @@ public class HitboxScript : MonoBehaviour {
 		Debug.Log ("COLLIDER OFFLINE");
 	}
 	void Update () {
-		if (lSwordActive){
+		if (lSwordActive && !collider.enabled){
 			collider.enabled = true;
 			hitTimer =0;
 		}
 
-		if (lSwordActive && hitTimer>maxTime){
+		if (lSwordActive && hitTimer<=maxTime){
 			hitTimer++;
 			Debug.Log (hitTimer);
 		}
 
-		if (hitTimer<=maxTime && lSwordActive){
+		if (hitTimer>maxTime && lSwordActive){
 			hitTimer=0;
 			lSwordActive=false;
 			collider.enabled = false;

@@ -34,9 +34,8 @@ public class SceneIntro : MonoBehaviour {
 
 	void introEnd(){
 
-		// This gives about 1 + 8999*deltaTime each frame, e.g. about 151 at 60 fps, not a growing
-		// value.
-		Camera.main.farClipPlane = Mathf.Lerp(1,9000,Time.deltaTime);
+		// Each frame closes deltaTime of the gap to 9000, so the view opens frame by frame.
+		Camera.main.farClipPlane = Mathf.Lerp(Camera.main.farClipPlane,9000,Time.deltaTime);
 	}
 
 	void introEndStarter () {

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Resets lives, score and death and high-score flags when the scene starts.
+/// Resets lives, score, collectibles and the death, high-score and cinematic flags when the scene
+/// starts.
 /// </summary>
 public class gameStartScript : MonoBehaviour {
 	public int NumberOfLive = 3;
@@ -17,6 +18,8 @@ public class gameStartScript : MonoBehaviour {
 		HighScore.startHighScore = false;
 		DeathTransition.hideDeath = false;
 		DaruStates.AlreadyDead = false;
+		Daru.cinematicModeActive = false;
+		DaruStates.collectiblesCollected = 0;
 	}
 	
 	// Update is called once per frame

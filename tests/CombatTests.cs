@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -41,10 +42,12 @@ public class CombatTests
     {
         using (Play play = AtDummy())
         {
-            DaruStates.currentCombo = 6;
-            play.Do("press A", "wait 40");
+            DaruStates.currentCombo = 5;
+            play.Do("press A", "wait 25", "press A", "wait 40");
             Assert.Equal(0, DaruStates.currentCombo);
             Assert.Equal(3, Regex.Matches(play.Text, "log: TrainingDummy").Count);
+            Assert.Matches("sound: DaruAttack8[bc]? on Hakumen", play.Text);
+            Assert.DoesNotContain("error:", play.Text);
             Assert.Contains("ATTACK 7 SHOT 3", play.Text);
             Assert.Contains("i found RespawnGate insted", play.Text);
         }
@@ -84,12 +87,40 @@ public class CombatTests
             play.Do("hold S", "wait 2", "hold RightArrow", "wait 30");
             Assert.Equal(DaruStates.PlayerModes.Charging, play.Hero.playerMode);
             Assert.Equal(2, DaruStates.chargeLevel);
+            Assert.Single(Regex.Matches(play.Text, "sound: ChargeLoop"));
             play.Do("release S", "wait 2");
             Assert.Equal(new Vector3(200, 20, 0), dummy.velocity);
             Assert.Equal(35, dummy.enemyHealth);
             Assert.Equal(0, DaruStates.chargeLevel);
             play.Do("release RightArrow", "wait 80", "press W", "wait 1");
             Assert.Equal(new Vector3(0, 400 / 3f, 0), dummy.velocity);
+        }
+    }
+
+    [Fact]
+    public void A_release_and_W_launch_every_enemy_in_reach_at_the_level_and_use_it_up_once()
+    {
+        using (Play play = Play.Level())
+        {
+            play.Put("Hakumen", 800, 0);
+            play.Do("wait 2", "hold S", "wait 5", "release S", "wait 2");
+            List<EnemyHitBehaviour> enemies = Engine.SceneObjects().FindAll(o => o.name == "Light_Enemy(Clone)").ConvertAll(o => o.GetComponent<EnemyHitBehaviour>());
+            Assert.Equal(2, enemies.Count);
+            foreach (EnemyHitBehaviour enemy in enemies)
+            {
+                Assert.Equal(10, enemy.enemyHealth);
+                Assert.Equal(400 / 3f - 6, enemy.velocity.y, 3);
+            }
+            Assert.Equal(0, DaruStates.chargeLevel);
+
+            play.Put("Hakumen", 700, 0);
+            play.Frames(60);
+            play.Put("Hakumen", 800, 0);
+            play.Frames(12);
+            play.Do("press W", "wait 1");
+            enemies = Engine.SceneObjects().FindAll(o => o.name == "Light_Enemy(Clone)").ConvertAll(o => o.GetComponent<EnemyHitBehaviour>());
+            Assert.All(enemies, enemy => Assert.Equal(400 / 3f - 6, enemy.velocity.y, 3));
+            Assert.Equal(0, DaruStates.chargeLevel);
         }
     }
 
@@ -125,10 +156,15 @@ public class CombatTests
             Assert.Equal(DaruStates.PlayerModes.Linking, play.Hero.playerMode);
             Assert.Equal("TrainingDummy", DaruStates.linkedDude.name);
             Assert.True(play.Find("Chain").GetComponent<LineRenderer>().enabled);
+            Assert.Equal(play.Find("TrainingDummy").transform.position + new Vector3(0, 10, -5), play.Find("HitSparks(Clone)").transform.position);
             play.Do("wait 60");
             Assert.InRange(play.Hero.transform.position.x, 50f, 63f);
             Assert.Equal(DaruStates.PlayerModes.Standard, play.Hero.playerMode);
             Assert.Equal("TrainingDummy", DaruStates.linkStorage.name);
+            play.Put("Hakumen", 0, 0);
+            play.Do("wait 40", "hold RightArrow", "press Link", "wait 1", "release RightArrow", "wait 60");
+            Assert.Equal(DaruStates.PlayerModes.Standard, play.Hero.playerMode);
+            Assert.DoesNotContain("error:", play.Text);
             play.Do("hold UpArrow", "press Link", "wait 1", "release UpArrow");
             Assert.NotNull(play.Find("QuestionMark(Clone)"));
         }

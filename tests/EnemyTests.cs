@@ -36,6 +36,9 @@ public class EnemyTests
             Assert.Equal(1, sprite.GetCurAnim().index);
             Assert.True(play.Get<LineRenderer>("MediumEnemy").enabled);
             Assert.Equal(new Vector3(enemy.transform.position.x + 10, 25, 1), play.Get<LineRenderer>("MediumEnemy").positions[1] - new Vector3(0, enemy.transform.position.y, 0));
+            play.Frames(30);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Normal, enemy.enemystates);
+            Assert.False(enemy.amIHit);
 
             play.Put("Hakumen", 1100, 0);
             play.Frames(60);
@@ -67,6 +70,10 @@ public class EnemyKindTests
             Assert.Equal(EnemyHitBehaviour.EnemyStates.Retreating, enemy.enemystates);
             Assert.Equal(50, enemy.velocity.x);
             play.Frames(120);
+            enemy.Hit();
+            play.Frames(40);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Normal, enemy.enemystates);
+            Assert.Equal(40, enemy.enemyHealth);
             enemy.enemyHealth = 10;
             enemy.Hit();
             play.Frames(100);
@@ -88,9 +95,12 @@ public class EnemyKindTests
         using (Play play = Play.Level())
         {
             HeavyEnemyClass heavy = play.Get<HeavyEnemyClass>("HeavyEnemy");
-            play.Put("Hakumen", 1755, 0);
+            play.Put("Hakumen", 1680, 0);
             play.Frames(2);
-            Assert.True(heavy.aboutToAttack);
+            Assert.Equal(-20, heavy.velocity.x);
+            Assert.False(heavy.aboutToAttack);
+            for (int i = 0; i < 150 && !heavy.aboutToAttack; i++) play.Frames(1);
+            Assert.InRange(heavy.transform.position.x - 1680, 45f, 50f);
             Assert.Contains("ABOUT TO HIT YOU", play.Text);
             play.Frames(30);
             Assert.Equal(DaruStates.PlayerModes.LaunchedByEnemy, play.Hero.playerMode);
@@ -99,6 +109,13 @@ public class EnemyKindTests
             play.Put("Hakumen", 1500, 0);
             play.Frames(100);
             ParticleEmitter dust = heavy.particleEmitter;
+            for (int i = 0; i < 2; i++)
+            {
+                heavy.Hit();
+                play.Frames(200);
+                Assert.Equal(EnemyHitBehaviour.EnemyStates.Normal, heavy.enemystates);
+            }
+            Assert.Equal(80, heavy.enemyHealth);
             heavy.enemyHealth = 10;
             heavy.Hit();
             bool shook = false;
@@ -121,21 +138,31 @@ public class EnemyKindTests
         {
             FlyingEnemyClass flyer = play.Get<FlyingEnemyClass>("FlyingEnemy");
             Vector3 start = flyer.transform.position;
-            play.Put("Hakumen", 2020, 0);
+            play.Put("Hakumen", 2270, 0);
             play.Frames(20);
             Assert.NotEqual(start, flyer.transform.position);
-            play.Put("Hakumen", 2030, flyer.transform.position.y);
+            play.Put("Hakumen", 2280, flyer.transform.position.y);
             play.Frames(1);
             Assert.Equal(EnemyHitBehaviour.EnemyStates.Attacking, flyer.enemystates);
             for (int i = 0; i < 60 && play.Hero.DaruCurrentHealth == 100; i++) play.Frames(1);
             Assert.Equal(90, play.Hero.DaruCurrentHealth);
 
             play.Frames(100);
+            flyer.Invoke("GiveUp", 0.1f);
             flyer.Hit();
             play.Frames(2);
             Assert.Equal(20, flyer.enemyHealth);
             Assert.Equal(60, Mathf.Abs(flyer.velocity.x));
             play.Frames(60);
+            Assert.False(flyer.hitTaken || flyer.amIHit);
+
+            play.Put("Hakumen", 2280, 0);
+            DaruStates.chargeLevel = 1;
+            flyer.Launched();
+            play.Frames(150);
+            Assert.True(flyer.transform.position.y > 300);
+            play.Frames(300);
+            Assert.InRange(Vector3.Distance(flyer.transform.position, play.Hero.transform.position), 0f, 40f);
             flyer.enemyHealth = 10;
             flyer.Hit();
             play.Frames(40);
@@ -150,14 +177,17 @@ public class EnemyKindTests
         using (Play play = new Play(3))
         {
             SuperSprite sprite = play.Get<SuperSprite>("TrainingDummy");
-            bool swayed = false, woke = false;
-            for (int i = 0; i < 2600 && !(swayed && woke); i++)
+            bool woke = false;
+            for (int i = 0; i < 600 && sprite.GetCurAnim().index != 1; i++) play.Frames(1);
+            Assert.Equal(1, sprite.GetCurAnim().index);
+            play.Frames(30);
+            Assert.Equal(0, sprite.GetCurAnim().index);
+            for (int i = 0; i < 2600 && !woke; i++)
             {
                 play.Frames(1);
-                swayed |= sprite.GetCurAnim().index == 1;
                 woke |= sprite.GetCurAnim().index == 3;
             }
-            Assert.True(swayed && woke);
+            Assert.True(woke);
             play.Frames(30);
             Assert.Equal(0, sprite.GetCurAnim().index);
             play.Get<Dummy>("TrainingDummy").Hit();

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -54,6 +55,7 @@ public class HeroTests
             play.Put("Hakumen", -240, 120);
             play.Do("axis Horizontal -1", "wait 10");
             Assert.InRange(hero.velocity.y, -21f, -15f);
+            Assert.Single(Regex.Matches(play.Text, "sound: slideSound"));
             Assert.True(hero.transform.position.y > 50);
             play.Do("press Jump", "wait 1");
             Assert.Equal(450f, hero.velocity.x);

@@ -17,8 +17,8 @@ public class InterfaceTests
             play.Frames(2);
             Assert.InRange(hud.lerpCharge, 0.01f, 0.1f);
             Assert.InRange(DaruStates.lerpyScore, 1f, 20f);
-            play.Frames(100);
-            Assert.InRange(DaruStates.lerpyScore, 85f, 100f);
+            play.Frames(200);
+            Assert.Equal(100, DaruStates.lerpyScore);
             Assert.Contains(" | " + DaruStates.lerpyScore + " | 2 of 6", play.Screen);
             Assert.Matches(@"\[Special\d\]", play.Screen);
             string notice = play.Screen;

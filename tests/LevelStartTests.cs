@@ -18,7 +18,31 @@ public class LevelStartTests
             Assert.Equal(1, UnityEngine.Camera.main.farClipPlane);
             play.Frames(101);
             Assert.DoesNotContain("THE JOURNEY BEGINS...", play.Screen);
-            Assert.True(UnityEngine.Camera.main.farClipPlane > 100);
+            float clip = UnityEngine.Camera.main.farClipPlane;
+            Assert.True(clip > 100);
+            play.Frames(1);
+            Assert.True(UnityEngine.Camera.main.farClipPlane > clip);
+            play.Frames(600);
+            Assert.InRange(UnityEngine.Camera.main.farClipPlane, 8990f, 9000f);
+        }
+    }
+
+    [Fact]
+    public void A_second_game_from_the_title_starts_as_the_first()
+    {
+        using (Play play = Play.Level())
+        {
+            play.Put("Hakumen", 278, 0);
+            play.Frames(3);
+            play.Put("Hakumen", 2705, 0);
+            play.Do("wait 2", "press Jump", "wait 1", "press Jump", "wait 150", "press Jump", "wait 610", "press Jump", "wait 5");
+            Assert.Matches("load: level 0(.|\n)*load: level 2(.|\n)*load: level 3", play.Text);
+            Assert.Equal(DaruStates.PlayerModes.Standard, play.Hero.playerMode);
+            Assert.Contains(" | 0 of 6", play.Screen);
+            play.Do("axis Horizontal 1", "wait 30");
+            Assert.True(play.Hero.velocity.x > 90);
+            play.Do("axis Horizontal -1", "wait 30");
+            Assert.True(play.Hero.velocity.x < -90);
         }
     }
 }

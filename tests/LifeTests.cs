@@ -18,6 +18,9 @@ public class LifeTests
             Assert.Equal(Color.black, UnityEngine.Camera.main.backgroundColor);
             play.Do("wait 50");
             Assert.Equal(DaruStates.PlayerModes.Standard, play.Hero.playerMode);
+
+            play.Do("send Hakumen TakeAHit", "wait 2", "send Hakumen LaunchedByHeavy", "wait 150", "send Hakumen InstaKill", "wait 2");
+            Assert.Equal(DaruStates.PlayerModes.Dead, play.Hero.playerMode);
         }
     }
 
@@ -48,6 +51,14 @@ public class LifeTests
             Assert.Equal(100, play.Hero.DaruCurrentHealth);
             Assert.Equal(2, DeathTransition.livesRemaining);
             Assert.False(HighScore.startHighScore);
+
+            for (int lives = 1; lives >= 0; lives--)
+            {
+                play.Put("Hakumen", 880, 0);
+                play.Do("axis Horizontal 1", "wait 60", "axis Horizontal 0", "wait 500");
+                Assert.Equal(lives, DeathTransition.livesRemaining);
+            }
+            Assert.True(HighScore.startHighScore);
         }
     }
 

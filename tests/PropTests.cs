@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,9 @@ public class PropTests
             play.Do("hold B", "wait 1");
             Assert.True(play.Get<Renderer>("GhostSign").material.color.a < 0.01f);
             Assert.Equal(new Vector2(0.22f, 0), play.Get<Renderer>("River").material.textureOffsets["_MainTex"]);
+            play.Do("show Windmill", "show River");
+            Assert.Contains("Windmill at (120.0, 80.0, 0.0) rotation (0.0, 0.0, 11.0)", play.Text);
+            Assert.Contains("offset=(0.2, 0.0), scale=(1.0, 1.0)", play.Text);
             Assert.True(play.Find("Cloud").transform.position.y > 150.2f);
             Vector3 toHero = play.Hero.transform.position - play.Find("Eyeball").transform.position;
             Assert.True(Vector3.Dot(play.Find("Eyeball").transform.forward, toHero.normalized) > 0.9999f);
@@ -45,9 +49,14 @@ public class PropTests
             Assert.Equal(-100 + 10, play.Find("Projectile").transform.position.x, 1);
             Assert.Equal(JimmyTheProjectile.Direction.Left, play.Get<JimmyTheProjectile>("Jimmy").direction);
             Assert.Contains("log: 1 1", play.Text);
-            play.Do("send SwordHitbox SpecialEngaged", "wait 1");
+            play.Put("Hakumen", 150, 5);
+            play.Do("send SwordHitbox SpecialEngaged", "wait 10");
             Assert.Contains("SPECIAL BRO", play.Text);
+            Assert.True(play.Get<Collider>("SwordHitbox").enabled);
+            play.Frames(1);
+            Assert.False(play.Get<Collider>("SwordHitbox").enabled);
             Assert.False(play.Get<HitboxScript>("SwordHitbox").lSwordActive);
+            Assert.Single(Regex.Matches(play.Text, "log: HIT$", RegexOptions.Multiline));
             play.Frames(2000);
             Assert.Null(play.Find("Projectile"));
         }
@@ -72,11 +81,16 @@ public class PropTests
             play.Do("hold RightArrow", "wait 10", "release RightArrow");
             Assert.Equal(-100 + 10 * 0.02f * 430, mover.transform.position.x, 1);
             Assert.Equal(30, mover.transform.position.y);
-            play.Do("press UpArrow", "wait 30");
-            float landed = mover.transform.position.y;
-            Assert.InRange(landed, -1f, 1f);
-            play.Do("wait 10");
-            Assert.Equal(landed, mover.transform.position.y);
+            for (int jump = 0; jump < 3; jump++)
+            {
+                play.Do("press UpArrow", "wait 10");
+                Assert.True(mover.transform.position.y > 5);
+                play.Do("wait 50");
+                float landed = mover.transform.position.y;
+                Assert.InRange(landed, -1f, 1f);
+                play.Do("wait 10");
+                Assert.Equal(landed, mover.transform.position.y);
+            }
         }
     }
 }

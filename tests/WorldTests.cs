@@ -10,27 +10,27 @@ public class WorldTests
         using (Play play = Play.Level())
         {
             Daru hero = play.Hero;
-            play.Put("Hakumen", 1004, 0);
+            play.Put("Hakumen", 1224, 0);
             play.Frames(2);
             Assert.Equal(DaruStates.PlayerModes.LaunchedByEnemy, hero.playerMode);
             Assert.Equal(90, hero.DaruCurrentHealth);
             Assert.Matches("sound: Lava[123] on FireVolume", play.Text);
-            play.Put("MediumEnemy", 1004, 0);
-            play.Frames(2);
-            Assert.Null(play.Find("MediumEnemy"));
-            Assert.Contains("FIRE DEATH TRIGGERED", play.Text);
-
-            play.Frames(60);
-            hero.DaruCurrentHealth = 40;
-            play.Put("Hakumen", 224, 0);
+            play.Frames(200);
+            play.Put("Hakumen", 1264, 0);
             play.Frames(2);
             Assert.Equal(100, hero.DaruCurrentHealth);
-            play.Put("Hakumen", 160, 0);
+            play.Put("Hakumen", 1240, 0);
             play.Frames(2);
             hero.DaruCurrentHealth = 40;
-            play.Put("Hakumen", 224, 0);
+            play.Put("Hakumen", 1264, 0);
             play.Frames(2);
             Assert.Equal(40, hero.DaruCurrentHealth);
+
+            Assert.DoesNotContain("FIRE DEATH TRIGGERED", play.Text);
+            play.Put("Hakumen", 1170, 0);
+            play.Do("wait 2", "hold S", "hold UpArrow", "hold RightArrow", "wait 5", "release S", "release UpArrow", "release RightArrow", "wait 30");
+            Assert.Null(play.Find("FireEnemy"));
+            Assert.Contains("FIRE DEATH TRIGGERED", play.Text);
 
             play.Put("Hakumen", 1054, 0);
             play.Frames(1);
@@ -111,6 +111,12 @@ public class WorldTests
 
             play.Put("Hakumen", 760, 0);
             play.Frames(2);
+            EnemyHitBehaviour thrown = play.Find("Light_Enemy(Clone)").GetComponent<EnemyHitBehaviour>();
+            thrown.DaruFinalAttackHit();
+            thrown.velocity.x = 100;
+            play.Do("axis Horizontal 1", "wait 150", "axis Horizontal 0");
+            Assert.InRange(thrown.transform.position.x, 780f, 850f);
+            Assert.InRange(play.Hero.transform.position.x, 800f, 850f);
             foreach (GameObject o in Engine.SceneObjects())
                 if (o.name == "Light_Enemy(Clone)") o.GetComponent<EnemyHitBehaviour>().KillSelf();
             play.Frames(1);
@@ -121,6 +127,8 @@ public class WorldTests
             Vector3 door = play.Find("BattleDoor").transform.position;
             play.Frames(60);
             Assert.Equal(door.y + 60, play.Find("BattleDoor").transform.position.y, 3);
+            play.Do("axis Horizontal 1", "wait 20", "axis Horizontal 0");
+            Assert.True(play.Hero.transform.position.x > 870);
             Assert.True(play.Get<iTweenEvent>("FireWall").playing || play.Find("FireWall").transform.position.y < 100);
 
             play.Do("send WaveSpawner SpawnEnemy", "wait 1");
@@ -180,17 +188,16 @@ public class WorldTests
             Assert.Equal(new Vector3(1000, 200, 0), fire.transform.position);
             Assert.Equal(Quaternion.Euler(0, 0, 180), fire.transform.rotation);
 
-            play.Do("send CallbackBell Play", "wait 30");
             Assert.Contains("called back", play.Text);
+            Assert.Contains("sound: BellSound on CallbackBell", play.Text);
             Assert.Equal(0.5f, play.Get<AudioSource>("CallbackBell").volume);
             Assert.Equal(Color.yellow, play.Get<Renderer>("CallbackBell").material.color);
 
             GameObject engine = play.Find("TandemEngine");
             Assert.Equal(0, engine.GetComponent<SuperSprite>().GetCurAnim().index);
-            Vector3 home = engine.transform.localPosition;
-            play.Do("send TandemEngine Play", "wait 50");
+            Vector3 home = new Vector3(-40, 40, 0);
             Assert.True(engine.transform.localPosition.x > home.x + 20);
-            play.Do("send TandemEngine Reset", "wait 50");
+            play.Do("send Hakumen InstaKill", "wait 50");
             Assert.Equal(home, engine.transform.localPosition);
         }
     }

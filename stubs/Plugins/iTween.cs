@@ -1,7 +1,8 @@
 // Small working replacement of the iTween store plug-in and its iTweenEvent component, written
 // from the scripts' calls. An iTweenEvent names one tween on its object: move by an amount,
 // rotate by angles (degrees) or shake by an amount, over its time, linearly; when it completes it
-// sends its optional message (with its string argument, if any) to its object.
+// sends its optional message (with its string argument, if any) to its object. One marked to play
+// automatically starts when its object starts.
 using UnityEngine;
 
 public class iTweenEvent : MonoBehaviour
@@ -14,6 +15,7 @@ public class iTweenEvent : MonoBehaviour
     public float time = 1;
     public string onComplete = "";
     public string onCompleteParams = "";
+    public bool playAutomatically;
 
     public bool playing;
     public bool paused;
@@ -28,6 +30,11 @@ public class iTweenEvent : MonoBehaviour
             foreach (iTweenEvent e in Engine.ComponentsOf<iTweenEvent>(obj))
                 if (e.tweenName == name) return e;
         throw new System.ArgumentException("No iTweenEvent named '" + name + "' on " + (obj == null ? "null" : obj.name));
+    }
+
+    void Start()
+    {
+        if (playAutomatically) Play();
     }
 
     public void Play()

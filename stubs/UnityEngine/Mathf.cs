@@ -13,6 +13,7 @@ namespace UnityEngine
         public static float Cos(float f) { return (float)System.Math.Cos(f); }
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
+        public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
         public static int RoundToInt(float f) { return (int)System.Math.Round(f, System.MidpointRounding.ToEven); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return Clamp(value, 0, 1); }

@@ -29,6 +29,24 @@ namespace UnityEngine
             return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         }
 
+        /// <summary>The angles in degrees, 0 to 360, that Euler turns back into this rotation.</summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                float ax = (float)Math.Asin(Math.Max(-1f, Math.Min(1f, 2 * (w * x - y * z))));
+                float ay = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+                float az = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+                return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
+            }
+        }
+
+        static float Degrees(float radians)
+        {
+            float degrees = radians * Mathf.Rad2Deg % 360;
+            return degrees < 0 ? degrees + 360 : degrees;
+        }
+
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
