@@ -111,7 +111,7 @@ public static class Scenes
         return go;
     }
 
-    static iTweenEvent Tween(GameObject go, string name, iTweenEvent.TweenType type, Vector3 amount, float time, string onComplete = "", string onCompleteParams = "", bool playAutomatically = false)
+    static iTweenEvent Tween(GameObject go, string name, iTweenEvent.TweenType type, Vector3 amount, float time, string onComplete = "", string onCompleteParams = "")
     {
         iTweenEvent e = go.AddComponent<iTweenEvent>();
         e.tweenName = name;
@@ -120,7 +120,6 @@ public static class Scenes
         e.time = time;
         e.onComplete = onComplete;
         e.onCompleteParams = onCompleteParams;
-        e.playAutomatically = playAutomatically;
         return e;
     }
 
@@ -241,7 +240,7 @@ public static class Scenes
 
         GameObject engine = Obj("TandemEngine", x - 40, y + 40);
         engine.AddComponent<Renderer>();
-        Tween(engine, "tandemRun", iTweenEvent.TweenType.MoveBy, new Vector3(300, 0, 0), 10, "", "", true);
+        Tween(engine, "tandemRun", iTweenEvent.TweenType.MoveBy, new Vector3(300, 0, 0), 10).playAutomatically = true;
         TandemEngineReset reset = Add<TandemEngineReset>(engine);
         reset.iTweenObject = engine;
         Add<tandemEngine>(engine).Player = Sprite(engine, 0);
@@ -438,8 +437,8 @@ public static class Scenes
         bell.AddComponent<Renderer>();
         bell.AddComponent<AudioSource>().clip = new AudioClip("BellSound");
         Add<CallbackExample>(bell);
-        Tween(bell, "ring", iTweenEvent.TweenType.ShakePosition, new Vector3(2, 2, 0), 0.5f, "PlaySound", "0.5", true);
-        Tween(bell, "paint", iTweenEvent.TweenType.RotateBy, new Vector3(0, 90, 0), 0.5f, "ChangeToYellow", "", true);
+        Tween(bell, "ring", iTweenEvent.TweenType.ShakePosition, new Vector3(2, 2, 0), 0.5f, "PlaySound", "0.5").playAutomatically = true;
+        Tween(bell, "paint", iTweenEvent.TweenType.RotateBy, new Vector3(0, 90, 0), 0.5f, "ChangeToYellow").playAutomatically = true;
 
         // A battle of two waves; its end opens the battle door and starts the fire wall.
         GameObject battleDoor = Block("BattleDoor", "Untagged", WallLayer, 855, 200, 10, 205);
