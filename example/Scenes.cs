@@ -183,7 +183,7 @@ public static class Scenes
         GameObject hero = Obj("Hakumen", x, y);
         Actor(hero, "Player", PlayerLayer, new Vector3(0.2f, 0.2f, -0.2f));
         hero.AddComponent<Renderer>();
-        SuperSprite sprite = Sprite(hero, 0, 1, 3, 4, 21, 26, 27);
+        SuperSprite sprite = Sprite(hero, 0, 1, 3, 4, 21, 27);
         GameObject body = Obj("Body", x, y, 0, hero);
         body.AddComponent<Renderer>();
 
