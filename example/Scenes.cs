@@ -441,12 +441,12 @@ public static class Scenes
         Tween(bell, "paint", iTweenEvent.TweenType.RotateBy, new Vector3(0, 90, 0), 0.5f, "ChangeToYellow").playAutomatically = true;
 
         // A battle of two waves; its end opens the battle door and starts the fire wall.
-        GameObject battleDoor = Block("BattleDoor", "Untagged", WallLayer, 855, 200, 10, 205);
+        GameObject battleDoor = Block("BattleDoor", "Untagged", WallLayer, 855, 600, 10, 605);
         Tween(battleDoor, "battleDoorOpen", iTweenEvent.TweenType.MoveBy, new Vector3(0, 60, 0), 1);
         Tween(battleDoor, "battleDoorReset", iTweenEvent.TweenType.ShakePosition, new Vector3(3, 0, 0), 0.5f);
         Tween(fireWall, "fireReset", iTweenEvent.TweenType.ShakePosition, new Vector3(3, 0, 0), 0.5f);
         MediumEnemyClass waveEnemy = Enemy<MediumEnemyClass>("Light_Enemy", daru, 20, 30, MediumLoops);
-        SpawnVolumeScript battle = Volume<SpawnVolumeScript>("BattleVolume", 750, 100, 80);
+        SpawnVolumeScript battle = Volume<SpawnVolumeScript>("BattleVolume", 750, 100, 400);
         battle.iTweenObject = battleDoor;
         battle.iTweenEventNameBattleFinished = "battleDoorOpen";
         battle.iTweenEventLeaveBeforeEndOfFight = "battleDoorReset";

@@ -144,6 +144,7 @@ public bool hurtTime = true;
 		{
 			hurtTime = false;
 			CancelInvoke ("LookForNewPosition");
+			CancelInvoke ("GiveUp");
 			
 			enemystates = EnemyStates.Normal;
 			Player.DoAnim(6);
@@ -173,6 +174,8 @@ public override void Attack ()
 	
 	void GiveUp()
 	{
+		if(enemystates != EnemyStates.Attacking)
+			return;
 		enemystates = EnemyStates.Normal;
 		Invoke ("LookForNewPosition",Random.Range (5f, 10f) );
 	}

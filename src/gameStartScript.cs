@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Resets lives, score, collectibles and the death, high-score and cinematic flags when the scene
-/// starts.
+/// Resets lives, score, the shown score, the final-attack meter, collectibles and the death,
+/// high-score and cinematic flags when the scene starts.
 /// </summary>
 public class gameStartScript : MonoBehaviour {
 	public int NumberOfLive = 3;
@@ -13,6 +13,8 @@ public class gameStartScript : MonoBehaviour {
 		// Lives come from the inspector, three unless changed.
 		DeathTransition.livesRemaining = NumberOfLive;
 		DaruStates.score = 0;
+		DaruStates.lerpyScore = 0;
+		DaruStates.finalAttackMeter = 0;
 		daru.Restarted();
 		deathTransition.AliveState();
 		HighScore.startHighScore = false;

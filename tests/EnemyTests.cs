@@ -158,9 +158,11 @@ public class EnemyKindTests
 
             play.Put("Hakumen", 2280, 0);
             DaruStates.chargeLevel = 1;
+            flyer.Invoke("GiveUp", 1f);
             flyer.Launched();
             play.Frames(150);
             Assert.True(flyer.transform.position.y > 300);
+            Assert.Equal(EnemyHitBehaviour.EnemyStates.Launched, flyer.enemystates);
             play.Frames(300);
             Assert.InRange(Vector3.Distance(flyer.transform.position, play.Hero.transform.position), 0f, 40f);
             flyer.enemyHealth = 10;

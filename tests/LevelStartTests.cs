@@ -33,12 +33,16 @@ public class LevelStartTests
         using (Play play = Play.Level())
         {
             play.Put("Hakumen", 278, 0);
-            play.Frames(3);
+            DaruStates.score = 9000;
+            DaruStates.finalAttackMeter = 1;
+            play.Frames(300);
+            Assert.Matches("Special[1-4]", play.Screen);
             play.Put("Hakumen", 2705, 0);
             play.Do("wait 2", "press Jump", "wait 1", "press Jump", "wait 150", "press Jump", "wait 610", "press Jump", "wait 5");
             Assert.Matches("load: level 0(.|\n)*load: level 2(.|\n)*load: level 3", play.Text);
             Assert.Equal(DaruStates.PlayerModes.Standard, play.Hero.playerMode);
-            Assert.Contains(" | 0 of 6", play.Screen);
+            Assert.Contains(" | 0 | 0 of 6", play.Screen);
+            Assert.DoesNotMatch("Special[1-4]", play.Screen);
             play.Do("axis Horizontal 1", "wait 30");
             Assert.True(play.Hero.velocity.x > 90);
             play.Do("axis Horizontal -1", "wait 30");

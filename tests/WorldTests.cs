@@ -117,6 +117,10 @@ public class WorldTests
             play.Do("axis Horizontal 1", "wait 150", "axis Horizontal 0");
             Assert.InRange(thrown.transform.position.x, 780f, 850f);
             Assert.InRange(play.Hero.transform.position.x, 800f, 850f);
+            play.Hero.LaunchedByHeavy();
+            play.Hero.velocity.x = 149;
+            play.Do("axis Horizontal 1", "wait 150", "axis Horizontal 0");
+            Assert.InRange(play.Hero.transform.position.x, 800f, 855f);
             foreach (GameObject o in Engine.SceneObjects())
                 if (o.name == "Light_Enemy(Clone)") o.GetComponent<EnemyHitBehaviour>().KillSelf();
             play.Frames(1);
