@@ -548,7 +548,7 @@ public static class Scenes
     {
         GameObject hand = Obj(name, x, 60);
         hand.AddComponent<Renderer>();
-        Box(hand, 30, 30, 0, 0, true);
+        Box(hand, 60, 30, 0, 0, true);
         T script = Add<T>(hand);
         Dictionary<string, Vector3> spots = new Dictionary<string, Vector3>
         {
@@ -573,7 +573,7 @@ public static class Scenes
         Box(mover, 2, 2);
         mover.AddComponent<Rigidbody>();
         movementScript moverScript = Add<movementScript>(mover);
-        moverScript.upSpeed = 60;
+        moverScript.jumpSpeed = 60;
         moverScript.uptime = 10;
 
         GameObject platformer = Obj("Platformer", 0, 5);

@@ -13,13 +13,13 @@ public class AlphaBlend : MonoBehaviour {
 
 		if(Input.GetKey(KeyCode.B)){
 
-		// Each frame blends from a fixed endpoint with factor deltaTime/20 (about 0.0008 at 60
-		// fps). The result does not build on the previous frame's colour.
-		renderer.material.color = Color.Lerp(Color.clear,Color.white,Time.deltaTime/20);
+		// Each frame closes deltaTime/20 of the gap (about 0.0008 at 60 fps), building on the
+		// previous frame's colour.
+		renderer.material.color = Color.Lerp(renderer.material.color,Color.white,Time.deltaTime/20);
 		
 		}else{
 
-			renderer.material.color = Color.Lerp(Color.white,Color.clear,Time.deltaTime/20);
+			renderer.material.color = Color.Lerp(renderer.material.color,Color.clear,Time.deltaTime/20);
 
 		}
 

@@ -75,11 +75,13 @@ public class BossControlScript : MonoBehaviour
                 break;
 
             case (BossStates.Attack):
-                if (BossHands.verticalOrHorizontal == 1)
+                // Each hand keeps its own choice; the one picked to attack decides the head's move.
+                int attack = HandChoice == "Right" ? BossHandsRight.verticalOrHorizontal : BossHands.verticalOrHorizontal;
+                if (attack == 1)
                 {
                     VerticalAttack();
                 } 
-                else if (BossHands.verticalOrHorizontal == 2)
+                else if (attack == 2)
                 {
                     HorizontalAttack();
                 }

@@ -158,7 +158,8 @@ public class BossHands : MonoBehaviour
 
     void FallBack()
     {
-        // Shares time with StandardActions, so a fall back can begin part-way through its leg.
+        // Shares time with StandardActions; OtherHandAttacking restarts it, so the fall back begins
+        // at the start of its leg.
         time += Time.deltaTime;
         float t = Mathf.Min((time / duration), 1f);
 
@@ -180,6 +181,7 @@ public class BossHands : MonoBehaviour
     {
         start = this.transform.position;
         finish = handFallBackPosition.position;
+        time = 0;
         verticalOrHorizontal = 3;
     }
     
@@ -187,6 +189,8 @@ public class BossHands : MonoBehaviour
     {
         Debug.Log("CHOOSING VERT OR HORIZONTAL");
         verticalOrHorizontal = UnityEngine.Random.Range(1, 3);
+        start = this.transform.position;
+        time = 0;
     }
     void VerticalAttackWindUp()
     {
@@ -203,6 +207,10 @@ public class BossHands : MonoBehaviour
         if (t >= 1f)
         {
             collider.enabled = true;
+            if (attacktime2 == 0f)
+            {
+                start = handVertSlamStart.position;
+            }
             finish = handVertSlamEnd.position;
             Debug.Log("SLAMMING DOWN");
             attacktime2 += Time.deltaTime;
@@ -244,6 +252,10 @@ public class BossHands : MonoBehaviour
         if (t >= 1f)
         {
             collider.enabled = true;
+            if (attacktime2 == 0f)
+            {
+                start = handHoriAttackStart.position;
+            }
             finish = handHoriAttackEnd.position;
             Debug.Log("SLAMMING DOWN");
             attacktime2 += Time.deltaTime;

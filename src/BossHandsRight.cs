@@ -159,7 +159,7 @@ public class BossHandsRight : MonoBehaviour
 
     void FallBack()
     {
-        // The timer is shared with the idle motion, so this leg may start part-way through.
+        // The timer is shared with the idle motion; OtherHandAttacking restarts it for this leg.
         time += Time.deltaTime;
         float t = Mathf.Min((time / duration), 1f);
 
@@ -181,6 +181,7 @@ public class BossHandsRight : MonoBehaviour
     {
         start = this.transform.position;
         finish = handFallBackPosition.position;
+        time = 0;
         // 3 selects FallBack in Update.
         verticalOrHorizontal = 3;
     }
@@ -190,6 +191,8 @@ public class BossHandsRight : MonoBehaviour
         Debug.Log("CHOOSING VERT OR HORIZONTAL");
         // Range(1, 3) yields only 1 or 2.
         verticalOrHorizontal = UnityEngine.Random.Range(1, 3);
+        start = this.transform.position;
+        time = 0;
     }
 
     void VerticalAttackWindUp()
@@ -208,6 +211,10 @@ public class BossHandsRight : MonoBehaviour
         {
             // The hand can only damage the player while this strike phase runs.
             collider.enabled = true;
+            if (attacktime2 == 0f)
+            {
+                start = handVertSlamStart.position;
+            }
             finish = handVertSlamEnd.position;
             Debug.Log("SLAMMING DOWN");
             attacktime2 += Time.deltaTime;
@@ -249,6 +256,10 @@ public class BossHandsRight : MonoBehaviour
         if (t >= 1f)
         {
             collider.enabled = true;
+            if (attacktime2 == 0f)
+            {
+                start = handHoriAttackStart.position;
+            }
             finish = handHoriAttackEnd.position;
             Debug.Log("SLAMMING DOWN");
             attacktime2 += Time.deltaTime;

@@ -4,8 +4,8 @@ public class CallbackExample : MonoBehaviour {
 
 	void PlaySound (string volume) {
 		Debug.Log("called back");
-		// float.Parse throws on text that is not a number in the current culture.
-		GetComponent<AudioSource> ().volume = float.Parse (volume);
+		// float.Parse throws on text that is not a number; a dot marks the decimals in any culture.
+		GetComponent<AudioSource> ().volume = float.Parse (volume, System.Globalization.CultureInfo.InvariantCulture);
 		GetComponent<AudioSource> ().Play ();
 	}
 

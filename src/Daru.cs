@@ -34,6 +34,7 @@ public class Daru : DaruStates {
 	private int SaiStab;
 	private float timer;
 	private float timeRampAmount=.9f;
+	private bool upReleased; // Up was let go after the last physics step.
 	
 
 	// Use this for initialization
@@ -43,6 +44,13 @@ public class Daru : DaruStates {
 		startRotation = transform.rotation;
 		gunsEquipped =  true;
 		finishedAnim = AnimationCompleteDelegate;
+	}
+	
+	void Update () {
+		// A frame may run no physics step, so the release is kept for the next one.
+		if(Input.GetKeyUp(KeyCode.UpArrow)){
+			upReleased = true;
+		}
 	}
 	
 	void FixedUpdate () {
@@ -197,6 +205,7 @@ public class Daru : DaruStates {
 				ApplyVelocity();
 				break;
 		}
+		upReleased = false;
 	}
 	
 	public void Restarted(){
@@ -457,7 +466,7 @@ public class Daru : DaruStates {
 	
 		// Releasing up while still rising above 3 cuts the jump short; jumpTimeButton keeps this
 		// to once per airtime.
-		if(Input.GetKeyUp(KeyCode.UpArrow) && !jumpTimeButton && !Standing() && velocity.y > 3)
+		if((Input.GetKeyUp(KeyCode.UpArrow) || upReleased) && !jumpTimeButton && !Standing() && velocity.y > 3)
 		{
 			velocity.y = 0f;
 			jumpTimeButton = true;

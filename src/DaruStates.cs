@@ -296,7 +296,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	private void NearestEnemy()
 	{
 		RaycastHit hit; // A hit for the raycasting. Only used to verify that there is nothing inbetween when linking up.
-        Vector3 playerPos = new Vector3 (0,0,0); // Player position holder.
+        Vector3 playerPos = transform.position; // Player position holder.
         Collider closestCollider = null; // A container for the closest enemy to the player.
         float closestDistance = float.MaxValue; // A container for the comparison of which enemy is closes in relation to the position of Daru.
 
@@ -309,7 +309,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		}
         foreach (Collider collider in colliders) // The foreach statement that determines which actions the links take place once they hit an enemy.
         {
-            // playerPos is the world origin, so distances are measured from there, not from Daru.
+            // Distances are measured from Daru.
             var hitDir = playerPos - collider.transform.position;
             var sqrDist = Vector3.SqrMagnitude(hitDir);
 
@@ -831,8 +831,8 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 			if(lastHitEnemy != null)
 			{
 				HitParticleSpawner();
+				lastHitEnemy.Launched();
 			}
-			lastHitEnemy.Launched();
 		}
 				
 		if (colliders.Length >= 1)
@@ -882,8 +882,8 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 				                     (10 + (UnityEngine.Random.Range(1.0f, 20.0f))),      		         // Size
 				                     0.3f,                                                             // Energy
 				                     Color.red);                                                       // Color
+				lastHitEnemy.LaunchedDiagonalLEFT();
 			}
-			lastHitEnemy.LaunchedDiagonalLEFT();
 		}
 		
 		if (colliders.Length >= 1)
@@ -913,8 +913,8 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 				                     (10 + (UnityEngine.Random.Range(1.0f, 20.0f))),      		         // Size
 				                     0.3f,                                                             // Energy
 				                     Color.red);                                                       // Color
+				lastHitEnemy.LaunchedDiagonalRIGHT();
 			}
-			lastHitEnemy.LaunchedDiagonalRIGHT();
 		}
 		
 
@@ -985,12 +985,14 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 
 		var hits = Physics.RaycastAll(transform.position + new Vector3(0,9,0), chosenDirection, 150.0f);
 		Debug.Log(hits.Length + " THINGS HAVE BEEN HIT");
+		bool enemyHit = false;
 		for (int i = 0; i < hits.Length; i++)
 		{
 			var hitBehave = hits[i].collider.gameObject.GetComponent<EnemyHitBehaviour>();
 			if (hitBehave)
 			{
 				lastHitEnemy = hitBehave;
+				enemyHit = true;
 				Debug.Log(lastHitEnemy.name);
 				lastHitEnemy.Hit();
 				HitParticleSpawner();
@@ -1001,8 +1003,8 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		}
 		
 
-		// colliders holds the result of the last overlap-sphere test run, not this raycast.
-		if (colliders.Length >= 1)
+		// Counts only when this shot's ray hit an enemy.
+		if (enemyHit)
 		{
 			ComboCountUp();
 			currentCombo++;

@@ -15,12 +15,19 @@ public class DaruWalkSound : MonoBehaviour {
 	bool walkStarted;
 	bool invoked;
 	bool landed;
+	string walkGround;
 
 	void Start () {	
 	}
 	
 	void Update () {
 		
+		// A change of ground ends the old ground's steps; the new ground's starter picks them up.
+		if(Daru.TypeOfGround != walkGround){
+			InvokeCanceller();
+			invoked = false;
+			walkGround = Daru.TypeOfGround;
+		}
 		// Each ground runs landing, then walk-state update, then the walk starter, so a walk that
 		// starts this frame is scheduled in the same frame.
 		switch(Daru.TypeOfGround){
@@ -53,7 +60,8 @@ public class DaruWalkSound : MonoBehaviour {
 			walkStarted = false;
 			InvokeCanceller();
 			invoked = false;
-			landed = false;
+			// Stopping on the ground is no touchdown: landed is kept until the hero is airborne.
+			landed = Daru.IsOnTheGround;
 		}
 		else if(!Daru.IsOnTheGround){
 			walkStarted = false;

@@ -34,14 +34,17 @@ public class Dummy : EnemyHitBehaviour
         CancelInvoke("WindGust");
         if (!IHAVEAWOKENMORTAL)
         {
-            // The sway is skipped while the wake animation is playing, but the next sway and wake
-            // are still queued.
+            // The sway is skipped while the wake animation is playing, but the next sway is still
+            // queued, and a wake when none is pending.
             Player.SetAnimCompleteDelegate(finishedAnim);
             Player.DoAnim(1);
         }
 
         Invoke("WindGust", UnityEngine.Random.Range(1f, 10f));
-        Invoke("WakeUp", UnityEngine.Random.Range(15f, 50f));
+        if (!IsInvoking("WakeUp"))
+        {
+            Invoke("WakeUp", UnityEngine.Random.Range(15f, 50f));
+        }
     }
 
     private void WakeUp()

@@ -26,10 +26,11 @@ public class EnemyWaveSpawner : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		renderer.enabled = false;
+		waves = new List<GameObject>[] { wave0, wave1, wave2, wave3, wave4, wave5, wave6 };
 	}
 
 	void NextWave(){
-		// waves must be assigned before this runs. Advancing stops at the last wave.
+		// Start gathers the wave lists into waves. Advancing stops at the last wave.
 		if (currentWave < waves.Length - 1) { //-1 due to arrays starting at 0 and acounting for an unexpected
 			//advance to next wave
 			currentWave++;

@@ -110,10 +110,14 @@ public bool hurtTime = true;
 	void LookForNewPosition()
 	{
 		// The target is up to 20 units to either side and 10 to 20 units above the player. The
-		// method reschedules itself every 5 to 10s unless attacking.
+		// method reschedules itself every 5 to 10s unless attacking; the calls in between, made
+		// every step while the player is in sight, keep the target and only look for a swoop.
+		if(!IsInvoking ("LookForNewPosition"))
+		{
 		targetPosition = playerPosition + new Vector3( Random.Range(-20f, 20f), Random.Range (10f, 20f), 0);
 		if(enemystates != EnemyStates.Attacking)
 		Invoke ("LookForNewPosition",Random.Range (5f, 10f) );
+		}
 		// A swoop starts only when the player is within 5 units of the enemy's height; GiveUp ends
 		// it after 5 to 10s if the swoop never connects.
 		if(playerPosition.y >= transform.position.y - 5f )

@@ -196,8 +196,8 @@ public class HeavyEnemyClass : MediumEnemyClass
 				Player.DoAnim(1);
 			}
 		
-		// Each qualifying hit pushes back the fall; CancelInvoke runs only on the first one, so
-		// several StartFalling calls can be queued.
+		// Each qualifying hit pushes back the fall, replacing the one queued before.
+		CancelInvoke ("StartFalling");
 		Invoke ("StartFalling", enemyComboFinishTime);
 		}
 		velocity.x -= 0.5f;
@@ -264,7 +264,7 @@ public class HeavyEnemyClass : MediumEnemyClass
 			
 			if(index == 11)
 			{
-				Attack ();
+				// AttackRange deals the launch once on the next step.
 				enemystates = EnemyStates.AttackRange;
 			}
 			

@@ -71,9 +71,9 @@ public class InputHandler : MonoBehaviour
             Right();
             rightPressed = true;
         }
-        // With a centred stick this clears rightPressed every frame, so a held arrow key alone
-        // keeps the flag for just one frame.
-        if (Input.GetKeyUp(KeyCode.RightArrow) || Input.GetAxis("Horizontal") < 0.3)
+        // With a centred stick this clears rightPressed every frame but the key's press frame, so a
+        // held arrow key alone keeps the flag for just one frame.
+        if (Input.GetKeyUp(KeyCode.RightArrow) || (Input.GetAxis("Horizontal") < 0.3 && !Input.GetKeyDown(KeyCode.RightArrow)))
         {
             rightPressed = false;
         }
@@ -82,7 +82,7 @@ public class InputHandler : MonoBehaviour
             Left();
             leftPressed = true;
         }
-        if (Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetAxis("Horizontal") > -0.3)
+        if (Input.GetKeyUp(KeyCode.LeftArrow) || (Input.GetAxis("Horizontal") > -0.3 && !Input.GetKeyDown(KeyCode.LeftArrow)))
         {
             leftPressed = false;
         }

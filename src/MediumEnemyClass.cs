@@ -193,6 +193,8 @@ public class MediumEnemyClass : EnemyHitBehaviour
         Invoke("Pounce", (Random.Range(1, 5)));
         collider.isTrigger = false;
         aboutToAttack = false;
+        // A pounce cuts short a wind-up in progress, whose end would have cleared this.
+        attackAnimating = false;
         enemystates = EnemyStates.Normal;
         velocity.x = 0;
     }
@@ -489,9 +491,8 @@ public class MediumEnemyClass : EnemyHitBehaviour
 
         if (index == 11) //Prepare Attack Animation
         {
-            // The wind-up completing deals the attack; Attack sets Normal, then this overrides it
-            // to AttackRange, so Attack runs again on the next step.
-            Attack();
+            // The wind-up completing hands over to AttackRange, whose next step deals the attack
+            // once and returns to Normal.
             enemystates = EnemyStates.AttackRange;
             attackAnimating = false;
 
@@ -518,6 +519,8 @@ public class MediumEnemyClass : EnemyHitBehaviour
         if (index == 3) // End of Standing Up
         {
             attackAnimating = false;
+            // Pounces were dropped while knocked over; back on its feet the cycle starts again.
+            Invoke("Pounce", Random.Range(1, 5));
             enemystates = EnemyStates.Normal;
         }
 

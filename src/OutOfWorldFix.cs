@@ -26,13 +26,15 @@ public class OutOfWorldFix : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlike the trigger handler, this fires for any colliding object, every physics step while
-	/// contact lasts.
+	/// Like the trigger handler, this acts only for the hero, every physics step while contact
+	/// lasts.
 	/// </summary>
 	void OnCollisionStay(Collision other){
 
+		if(other.gameObject.name == "Hakumen"){
 			counting ++;
 			Debug.Log("GOT YOU COVERED BRO " + counting + " ON COLLISION STAY");
 			darureference.OutOfWorldRIGHT();
+		}
 	}
 }

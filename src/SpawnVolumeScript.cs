@@ -42,7 +42,7 @@ public class SpawnVolumeScript : MonoBehaviour {
 	public EnemySpawner[] enemySpawnsInArea5;
 	public EnemySpawner enemySpawner;
 
-	EnemySpawner[] activeArray;
+	EnemySpawner[] activeArray = new EnemySpawner[0];
 	
 	void Start () {
 		battleInProgress = false;
@@ -65,8 +65,10 @@ public class SpawnVolumeScript : MonoBehaviour {
 	void OnTriggerExit(Collider other){
 		if(other.name == "Hakumen" && !BattleComplete){
 			increaseDeaths = false;
-			// ActiveArray is only set by NextWave, so this depends on entering before leaving.
+			// ActiveArray stays empty until NextWave sets it; an empty slot has no enemy.
 			foreach(EnemySpawner s in activeArray){
+				if(s == null)
+					continue;
 				s.KillEnemy();
 			}
 			battleInProgress = false;
@@ -90,7 +92,8 @@ public class SpawnVolumeScript : MonoBehaviour {
 	}
 	
 	void CheckCurrentWave(){
-		// A wave ends when deaths match the number of spawner slots, null ones included.
+		// A wave ends when deaths match the number of spawner slots; SpawnDudes counts the empty
+		// ones as dead.
 		if( enemyDeathCount == activeArray.Length){
 			NextWave ();
 		}
@@ -140,8 +143,11 @@ public class SpawnVolumeScript : MonoBehaviour {
 	}
 	void SpawnDudes(){
 		foreach(EnemySpawner s in activeArray){
-			if(s == null)
+			// An empty slot spawns nothing, so it counts as dead at once.
+			if(s == null){
+				AddEnemyDeath();
 				continue;
+			}
 			
 			s.spawnVolume = this;
 			s.SpawnEnemy();

@@ -551,8 +551,9 @@ public class SuperMediumEnemyClass : EnemyHitBehaviour
 
         if (index == 12) //End of Pounce
         {
-            // Small forward slide after landing the pounce, always rightward regardless of facing.
-            velocity.x = 5f; //Slide a bit afterwards
+            // Small forward slide after landing the pounce, the way the enemy faces (a negative x
+            // scale faces right).
+            velocity.x = transform.localScale.x < 0 ? 5f : -5f; //Slide a bit afterwards
             Invoke("Retreat", (Random.Range(5, 20)));
             enemystates = EnemyStates.Normal;
         }

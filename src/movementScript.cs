@@ -56,7 +56,7 @@ public class movementScript : MonoBehaviour {
 		// Jumping
 		if(Input.GetKeyDown(KeyCode.UpArrow) && !jumping) {
 			jumping = true;
-			velocity.y = jumpSpeed = upSpeed;
+			velocity.y = jumpSpeed;
 		}
 		
 		// Gravity... assuming jumping at this point

@@ -92,8 +92,13 @@ public class CombatTests
             Assert.Equal(new Vector3(200, 20, 0), dummy.velocity);
             Assert.Equal(35, dummy.enemyHealth);
             Assert.Equal(0, DaruStates.chargeLevel);
+            GameObject rock = new GameObject("Rock");
+            rock.layer = Scenes.EnemyLayer;
+            rock.AddComponent<BoxCollider>().size = new Vector3(10, 10, 10);
+            rock.transform.position = dummy.transform.position;
             play.Do("release RightArrow", "wait 80", "press W", "wait 1");
             Assert.Equal(new Vector3(0, 400 / 3f, 0), dummy.velocity);
+            Assert.DoesNotContain("error:", play.Text);
         }
     }
 
@@ -167,6 +172,11 @@ public class CombatTests
             Assert.DoesNotContain("error:", play.Text);
             play.Do("hold UpArrow", "press Link", "wait 1", "release UpArrow");
             Assert.NotNull(play.Find("QuestionMark(Clone)"));
+
+            play.Put("Hakumen", 1340, 0);
+            play.Put("FireEnemy", 1270, 0);
+            play.Do("wait 2", "hold LeftArrow", "press D", "wait 1", "release LeftArrow");
+            Assert.Equal("MediumEnemy", DaruStates.linkedDude.name);
         }
     }
 

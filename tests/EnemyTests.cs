@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -22,12 +23,14 @@ public class EnemyTests
             play.Put("Hakumen", 1340, 0);
             play.Frames(2);
             Assert.Equal(30, enemy.velocity.x);
+            int decisive = Regex.Matches(play.Text, "sound: cawDecisive").Count;
             for (int i = 0; i < 150 && !enemy.aboutToAttack; i++) play.Frames(1);
             Assert.True(enemy.aboutToAttack);
             Assert.InRange(enemy.transform.position.x, 1325f, 1340f);
             Assert.Equal(11, sprite.GetCurAnim().index);
             play.Frames(30);
             Assert.Equal(90, play.Hero.DaruCurrentHealth);
+            Assert.Equal(decisive + 1, Regex.Matches(play.Text, "sound: cawDecisive").Count);
             Assert.False(play.Get<LineRenderer>("MediumEnemy").enabled);
 
             enemy.Hit();
@@ -112,7 +115,14 @@ public class EnemyKindTests
             for (int i = 0; i < 2; i++)
             {
                 heavy.Hit();
-                play.Frames(200);
+                int falls = 0;
+                for (int frame = 0; frame < 200; frame++)
+                {
+                    float rising = heavy.velocity.y;
+                    play.Frames(1);
+                    if (heavy.velocity.y > rising && heavy.velocity.y > 50) falls++;
+                }
+                Assert.Equal(1, falls);
                 Assert.Equal(EnemyHitBehaviour.EnemyStates.Normal, heavy.enemystates);
             }
             Assert.Equal(80, heavy.enemyHealth);
@@ -141,6 +151,14 @@ public class EnemyKindTests
             play.Put("Hakumen", 2270, 0);
             play.Frames(20);
             Assert.NotEqual(start, flyer.transform.position);
+            for (int i = 0; i < 5; i++)
+            {
+                Vector3 a = flyer.transform.position;
+                play.Frames(1);
+                Vector3 b = flyer.transform.position;
+                play.Frames(1);
+                Assert.InRange(Vector3.Cross(b - a, flyer.transform.position - b).magnitude, 0f, 0.001f);
+            }
             play.Put("Hakumen", 2280, flyer.transform.position.y);
             play.Frames(1);
             Assert.Equal(EnemyHitBehaviour.EnemyStates.Attacking, flyer.enemystates);
@@ -256,17 +274,24 @@ public class BossTests
         using (Play play = new Play(4))
         {
             GameObject boss = play.Find("Boss");
+            GameObject[] hands = { play.Find("LeftHand"), play.Find("RightHand") };
             bool looked = false, shook = false;
+            float step = 0;
             System.Action<int> run = frames =>
             {
                 for (int i = 0; i < frames; i++)
                 {
+                    Vector3[] before = { hands[0].transform.position, hands[1].transform.position };
+                    bool[] striking = { hands[0].collider.enabled, hands[1].collider.enabled };
                     play.Frames(1);
                     looked |= boss.transform.rotation != Quaternion.identity;
                     shook |= play.Get<iTweenEvent>("Main Camera").playing;
+                    for (int h = 0; h < 2; h++)
+                        if (!striking[h]) step = System.Math.Max(step, Vector3.Distance(before[h], hands[h].transform.position));
                 }
             };
             run(260);
+            step = 0;
             Assert.Equal("Standard", BossControlScript.bossStateTransmitter);
             Assert.True(boss.transform.position.z > 150);
             run(242);
@@ -283,8 +308,9 @@ public class BossTests
             Assert.True(shook);
             Assert.Equal("Standard", BossControlScript.bossStateTransmitter);
             Assert.False(play.Get<Collider>(attacker).enabled);
-            run(700);
+            run(5700); // ten attacks: each hand both slams and sweeps
             Assert.True(looked);
+            Assert.InRange(step, 0f, 15f);
 
             play.Put("Light_Enemy(Clone)", 0, 55);
             play.Frames(2);

@@ -9,7 +9,11 @@ public class HeroTests
     {
         using (Play play = new Play(3))
         {
-            play.Do("axis Horizontal -1", "wait 1");
+            play.Do("press RightArrow");
+            Assert.True(InputHandler.rightPressed);
+            play.Do("wait 1", "press LeftArrow");
+            Assert.True(InputHandler.leftPressed && !InputHandler.rightPressed);
+            play.Do("wait 1", "axis Horizontal -1", "wait 1");
             Assert.True(InputHandler.leftPressed && InputHandler.lookingLeft && !InputHandler.lookingRight);
             play.Do("axis Horizontal 0", "press Jump");
             Assert.True(InputHandler.upPressed);
@@ -40,6 +44,15 @@ public class HeroTests
             play.Do("wait 40");
             Assert.Equal(start.y, hero.transform.position.y);
             Assert.NotNull(GameObject.Find("LandingDust(Clone)"));
+
+            // At half time a frame may run no physics step; letting go of up cuts a hop on either.
+            for (int i = 0; i < 5; i++) play.Do("send Hakumen DecreaseTimeScale");
+            for (int frames = 6; frames <= 7; frames++)
+            {
+                play.Do("hold UpArrow", "press Jump", "wait " + frames, "release UpArrow", "wait 2");
+                Assert.True(hero.velocity.y <= 0);
+                play.Do("wait 100");
+            }
         }
     }
 

@@ -11,9 +11,9 @@ public class PropTests
         {
             play.Frames(10);
             Assert.Equal(Quaternion.Euler(0, 0, 10), play.Find("Windmill").transform.rotation);
-            Assert.True(play.Get<Renderer>("GhostSign").material.color.a > 0.99f);
+            Renderer ghost = play.Get<Renderer>("GhostSign");
+            Assert.Equal(0, ghost.material.color.a);
             play.Do("hold B", "wait 1");
-            Assert.True(play.Get<Renderer>("GhostSign").material.color.a < 0.01f);
             Assert.Equal(new Vector2(0.22f, 0), play.Get<Renderer>("River").material.textureOffsets["_MainTex"]);
             play.Do("show Windmill", "show River");
             Assert.Contains("Windmill at (120.0, 80.0, 0.0) rotation (0.0, 0.0, 11.0)", play.Text);
@@ -33,6 +33,10 @@ public class PropTests
             play.Put("Hakumen", 0, 0);
             play.Do("wait 5", "hold RightArrow", "press D", "wait 2", "release RightArrow");
             Assert.NotNull(play.Find("Pedals(Clone)"));
+            float faded = ghost.material.color.a;
+            Assert.InRange(faded, 0.05f, 0.1f);
+            play.Do("release B", "wait 10");
+            Assert.InRange(ghost.material.color.a, 0.01f, faded - 0.0001f);
         }
     }
 

@@ -101,6 +101,7 @@ public class WorldTests
         using (Play play = Play.Level())
         {
             SpawnVolumeScript battle = play.Get<SpawnVolumeScript>("BattleVolume");
+            battle.enemySpawnsInArea1 = new[] { battle.enemySpawnsInArea1[0], null, battle.enemySpawnsInArea1[1] };
             play.Put("Hakumen", 760, 0);
             play.Frames(2);
             Assert.Equal(2, Regex.Matches(string.Join(",", Engine.SceneObjects().ConvertAll(o => o.name)), "Light_Enemy\\(Clone\\)").Count);
@@ -139,6 +140,8 @@ public class WorldTests
             Assert.NotNull(play.Find("Light_Enemy(Clone)"));
             play.Do("send WaveSpawner KillEnemy", "wait 1");
             Assert.Null(play.Find("Light_Enemy(Clone)"));
+            play.Do("send WaveSpawner NextWave");
+            Assert.Equal(0, play.Get<EnemyWaveSpawner>("WaveSpawner").currentWave);
         }
     }
 
@@ -214,7 +217,9 @@ public class WorldTests
             play.Do("axis Horizontal 1", "wait 30");
             Assert.Matches("sound: BambooWalk[1-6] at", play.Text);
             Assert.NotNull(play.Find("WalkingSmoke(Clone)"));
-            play.Do("axis Horizontal 0");
+            play.Do("wait 120", "axis Horizontal 0", "wait 30");
+            Assert.Matches("sound: WoodWalk[1-6] at", play.Text);
+            Assert.Single(Regex.Matches(play.Text, "sound: [A-Za-z]+Land"));
             play.Put("Hakumen", 230, 40);
             play.Frames(30);
             Assert.Matches("sound: WoodLand[1-3] on Hakumen", play.Text);

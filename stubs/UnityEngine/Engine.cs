@@ -203,6 +203,11 @@ namespace UnityEngine
             invocations.RemoveAll(i => i.target == (object)target && i.method == method);
         }
 
+        internal static bool IsInvoking(MonoBehaviour target, string method)
+        {
+            return invocations.Exists(i => i.target == (object)target && i.method == method);
+        }
+
         static void RunInvokes()
         {
             for (int guard = 0; guard < 10000; guard++)
