@@ -349,7 +349,10 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 						linkedDude = collider.gameObject;
 						ChainRotate();
 						lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>(); // The spark shows at the linked enemy.
-						HitParticleSpawner();
+						if (lastHitEnemy != null)
+						{
+							HitParticleSpawner();
+						}
 					}
 					else if(hit.transform.position.y > collider.transform.position.y) // If the ceiling is higher than the position of the enemy they are linking towards, this condition is true.
 					{ // This is to stop Daru from linking into walls. (SIZE OF PLAYER MATTERS HERE! If a single Vector3.up for ray length is too small, then Daru still gets caught on ceilings.)
@@ -368,7 +371,10 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 
 						ChainRotate();
 						lastHitEnemy = collider.gameObject.GetComponent<EnemyHitBehaviour>();
-						HitParticleSpawner();
+						if (lastHitEnemy != null)
+						{
+							HitParticleSpawner();
+						}
 					}
 					else // If all else fails, Daru does not link
 					{

@@ -6,6 +6,15 @@ using Xunit;
 
 public class CombatTests
 {
+    /// <summary>A body on the enemy layer without an enemy script.</summary>
+    static void Rock(Vector3 position)
+    {
+        GameObject rock = new GameObject("Rock");
+        rock.layer = Scenes.EnemyLayer;
+        rock.AddComponent<BoxCollider>().size = new Vector3(10, 10, 10);
+        rock.transform.position = position;
+    }
+
     static Play AtDummy()
     {
         Play play = new Play(3);
@@ -92,10 +101,7 @@ public class CombatTests
             Assert.Equal(new Vector3(200, 20, 0), dummy.velocity);
             Assert.Equal(35, dummy.enemyHealth);
             Assert.Equal(0, DaruStates.chargeLevel);
-            GameObject rock = new GameObject("Rock");
-            rock.layer = Scenes.EnemyLayer;
-            rock.AddComponent<BoxCollider>().size = new Vector3(10, 10, 10);
-            rock.transform.position = dummy.transform.position;
+            Rock(dummy.transform.position);
             play.Do("release RightArrow", "wait 80", "press W", "wait 1");
             Assert.Equal(new Vector3(0, 400 / 3f, 0), dummy.velocity);
             Assert.DoesNotContain("error:", play.Text);
@@ -177,6 +183,13 @@ public class CombatTests
             play.Put("FireEnemy", 1270, 0);
             play.Do("wait 2", "hold LeftArrow", "press D", "wait 1", "release LeftArrow");
             Assert.Equal("MediumEnemy", DaruStates.linkedDude.name);
+
+            play.Frames(60);
+            Rock(new Vector3(-60, 0, 0));
+            play.Put("Hakumen", 0, 0);
+            play.Do("wait 2", "axis RightAnalogX -1", "wait 2", "axis RightAnalogX 0");
+            Assert.Equal("Rock", DaruStates.linkedDude.name);
+            Assert.DoesNotContain("error:", play.Text);
         }
     }
 
