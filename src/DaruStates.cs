@@ -224,7 +224,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	void Start() {
 		cameraReference = GameObject.FindWithTag("MainCamera");
 		cameraShaker9 = iTweenEvent.GetEvent (cameraReference, "cameraShaker");	
-		cameraScript = Camera.main.GetComponent<cameraMoveScript>() as cameraMoveScript;
+		cameraScript = Camera.main.GetComponent<cameraMoveScript>();
 		
 		DaruCurrentHealth = DaruStartingHealth;
 	}
@@ -1360,13 +1360,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 			switch ( chosenNumber )
 			{
 			case 1:
-				audio.clip = attackSounds.DaruAttack1 as AudioClip;
+				audio.clip = attackSounds.DaruAttack1;
 			break;
 			case 2:
-				audio.clip = attackSounds.DaruAttack1b as AudioClip;
+				audio.clip = attackSounds.DaruAttack1b;
 			break;
 			case 3:
-				audio.clip = attackSounds.DaruAttack1c as AudioClip;
+				audio.clip = attackSounds.DaruAttack1c;
 			break;
 			}
 			audio.Play();	
@@ -1379,13 +1379,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = attackSounds.DaruAttack2 as AudioClip;
+			audio.clip = attackSounds.DaruAttack2;
 			break;
 		case 2:
-			audio.clip = attackSounds.DaruAttack2b as AudioClip;
+			audio.clip = attackSounds.DaruAttack2b;
 			break;
 		case 3:
-			audio.clip = attackSounds.DaruAttack2c as AudioClip;
+			audio.clip = attackSounds.DaruAttack2c;
 			break;
 		}
 		audio.Play();
@@ -1397,13 +1397,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = attackSounds.DaruAttack3 as AudioClip;
+			audio.clip = attackSounds.DaruAttack3;
 			break;
 		case 2:
-			audio.clip = attackSounds.DaruAttack3b as AudioClip;
+			audio.clip = attackSounds.DaruAttack3b;
 			break;
 		case 3:
-			audio.clip = attackSounds.DaruAttack3c as AudioClip;
+			audio.clip = attackSounds.DaruAttack3c;
 			break;
 		}
 		audio.Play();
@@ -1416,13 +1416,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = attackSounds.DaruAttack4 as AudioClip;
+			audio.clip = attackSounds.DaruAttack4;
 			break;
 		case 2:
-			audio.clip = attackSounds.DaruAttack4b as AudioClip;
+			audio.clip = attackSounds.DaruAttack4b;
 			break;
 		case 3:
-			audio.clip = attackSounds.DaruAttack4c as AudioClip;
+			audio.clip = attackSounds.DaruAttack4c;
 			break;
 		}
 		audio.Play();
@@ -1435,13 +1435,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = attackSounds.DaruAttack5 as AudioClip;
+			audio.clip = attackSounds.DaruAttack5;
 			break;
 		case 2:
-			audio.clip = attackSounds.DaruAttack5b as AudioClip;
+			audio.clip = attackSounds.DaruAttack5b;
 			break;
 		case 3:
-			audio.clip = attackSounds.DaruAttack5c as AudioClip;
+			audio.clip = attackSounds.DaruAttack5c;
 			break;
 		}
 		audio.Play();		
@@ -1453,13 +1453,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = attackSounds.DaruAttack6 as AudioClip;
+			audio.clip = attackSounds.DaruAttack6;
 			break;
 		case 2:
-			audio.clip = attackSounds.DaruAttack6b as AudioClip;
+			audio.clip = attackSounds.DaruAttack6b;
 			break;
 		case 3:
-			audio.clip = attackSounds.DaruAttack6c as AudioClip;
+			audio.clip = attackSounds.DaruAttack6c;
 			break;
 		}
 		audio.Play();
@@ -1473,13 +1473,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = attackSounds.DaruAttack7 as AudioClip;
+			audio.clip = attackSounds.DaruAttack7;
 			break;
 		case 2:
-			audio.clip = attackSounds.DaruAttack7b as AudioClip;
+			audio.clip = attackSounds.DaruAttack7b;
 			break;
 		case 3:
-			audio.clip = attackSounds.DaruAttack7c as AudioClip;
+			audio.clip = attackSounds.DaruAttack7c;
 			break;
 		}
 		audio.Play();		
@@ -1493,13 +1493,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack1 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack1;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack1b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack1b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack1c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack1c;
 			break;
 		}
 		audio.Play();	
@@ -1512,13 +1512,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack2 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack2;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack2b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack2b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack2c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack2c;
 			break;
 		}
 		audio.Play();
@@ -1530,13 +1530,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack3 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack3;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack3b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack3b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack3c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack3c;
 			break;
 		}
 		audio.Play();
@@ -1549,13 +1549,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack4 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack4;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack4b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack4b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack4c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack4c;
 			break;
 		}
 		audio.Play();
@@ -1568,13 +1568,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack5 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack5;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack5b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack5b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack5c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack5c;
 			break;
 		}
 		audio.Play();		
@@ -1586,13 +1586,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack6 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack6;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack6b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack6b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack6c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack6c;
 			break;
 		}
 		audio.Play();
@@ -1605,13 +1605,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack7 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack7;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack7b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack7b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack7c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack7c;
 			break;
 		}
 		audio.Play();		
@@ -1624,13 +1624,13 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		switch ( chosenNumber )
 		{
 		case 1:
-			audio.clip = hitConfirmSounds.DaruAttack8 as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack8;
 			break;
 		case 2:
-			audio.clip = hitConfirmSounds.DaruAttack8b as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack8b;
 			break;
 		case 3:
-			audio.clip = hitConfirmSounds.DaruAttack8c as AudioClip;
+			audio.clip = hitConfirmSounds.DaruAttack8c;
 			break;
 		}
 		audio.Play();		
@@ -1638,28 +1638,28 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	
 	public void ChargeStart()
 	{
-		audio.clip = hitConfirmSounds.ChargeStart as AudioClip;
+		audio.clip = hitConfirmSounds.ChargeStart;
 		audio.Play();	
 
 	}
 	
 	public void ChargeLoop()
 	{
-		audio.clip = hitConfirmSounds.ChargeLoop as AudioClip;
+		audio.clip = hitConfirmSounds.ChargeLoop;
 		audio.Play();	
 		
 	}
 	
 	public void ChargeMiss()
 	{
-		audio.clip = hitConfirmSounds.ChargeMiss as AudioClip;
+		audio.clip = hitConfirmSounds.ChargeMiss;
 		audio.Play();	
 		
 	}
 	
 	public void ChargeHit()
 	{
-		audio.clip = hitConfirmSounds.ChargeSword as AudioClip;
+		audio.clip = hitConfirmSounds.ChargeSword;
 		audio.Play();	
 		
 	}

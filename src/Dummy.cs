@@ -11,7 +11,7 @@ public class Dummy : EnemyHitBehaviour
     private void Start()
     {
         Player.DoAnim(0);
-        finishedAnim = new SuperSprite.AnimCompleteDelegate(AnimationCompleteDelegate);
+        finishedAnim = AnimationCompleteDelegate;
         // Sway comes 1 to 10 s after start and the wake animation 10 to 50 s after start.
         Invoke("WindGust", UnityEngine.Random.Range(1f, 10f));
         Invoke("WakeUp", UnityEngine.Random.Range(10f, 50f));

@@ -293,7 +293,7 @@ public virtual void AttackPlayer()
 			// When several player colliders overlap the sphere, the last one found is used.
 			if(colliders.Length >= 1)
 			{
-				daruReference = colliders[colliders.Length -1].gameObject.GetComponent<DaruStates>() as DaruStates;
+				daruReference = colliders[colliders.Length -1].gameObject.GetComponent<DaruStates>();
 			}
 }
 	public virtual void LaunchPlayer()
@@ -304,7 +304,7 @@ public virtual void AttackPlayer()
 		Debug.Log ("LAUNCH " + colliders);
 			if(colliders.Length >= 1)
 			{
-				daruReference = colliders[colliders.Length -1].gameObject.GetComponent<DaruStates>() as DaruStates;
+				daruReference = colliders[colliders.Length -1].gameObject.GetComponent<DaruStates>();
 			}
 	}
 	/// <summary>
