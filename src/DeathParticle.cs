@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -30,6 +29,6 @@ public class DeathParticle : MonoBehaviour
     public void KillSelf()
     {
         renderer.enabled = false;
-        UnityEngine.Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
 }

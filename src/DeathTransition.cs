@@ -31,7 +31,7 @@ public class DeathTransition : MonoBehaviour
     /// </summary>
     public static int livesRemaining = 1;
 
-    public DeathTransition.TransitionModes transitionModes;
+    public TransitionModes transitionModes;
 
     public Color32 deathColour;
 
@@ -125,7 +125,7 @@ public class DeathTransition : MonoBehaviour
 
     public void AliveState()
     {
-        transitionModes = DeathTransition.TransitionModes.Spawned;
+        transitionModes = TransitionModes.Spawned;
     }
 
     private void AliveColour()

@@ -54,10 +54,10 @@ public class DialogueSequencer : MonoBehaviour
         public Texture HawkageScared5;
     }
 
-    public DialogueSequencer.Emotion emotion;
-    public DialogueSequencer.HawkageTalk hawkageTalk;
-    public DialogueSequencer.HawkageFrantic hawkageFrantic;
-    public DialogueSequencer.HawkageScared hawkageScared;
+    public Emotion emotion;
+    public HawkageTalk hawkageTalk;
+    public HawkageFrantic hawkageFrantic;
+    public HawkageScared hawkageScared;
     private Texture currentEmotion;
 
     public GUIStyle DialogueTextStyle;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -13,8 +12,8 @@ public class Dummy : EnemyHitBehaviour
         Player.DoAnim(0);
         finishedAnim = AnimationCompleteDelegate;
         // Sway comes 1 to 10 s after start and the wake animation 10 to 50 s after start.
-        Invoke("WindGust", UnityEngine.Random.Range(1f, 10f));
-        Invoke("WakeUp", UnityEngine.Random.Range(10f, 50f));
+        Invoke("WindGust", Random.Range(1f, 10f));
+        Invoke("WakeUp", Random.Range(10f, 50f));
     }
 
     private void Update()
@@ -40,10 +39,10 @@ public class Dummy : EnemyHitBehaviour
             Player.DoAnim(1);
         }
 
-        Invoke("WindGust", UnityEngine.Random.Range(1f, 10f));
+        Invoke("WindGust", Random.Range(1f, 10f));
         if (!IsInvoking("WakeUp"))
         {
-            Invoke("WakeUp", UnityEngine.Random.Range(15f, 50f));
+            Invoke("WakeUp", Random.Range(15f, 50f));
         }
     }
 
@@ -55,8 +54,8 @@ public class Dummy : EnemyHitBehaviour
         IHAVEAWOKENMORTAL = true;
         Player.SetAnimCompleteDelegate(finishedAnim);
         Player.DoAnim(3);
-        Invoke("WindGust", UnityEngine.Random.Range(1f, 10f));
-        Invoke("WakeUp", UnityEngine.Random.Range(15f, 50f));
+        Invoke("WindGust", Random.Range(1f, 10f));
+        Invoke("WakeUp", Random.Range(15f, 50f));
     }
 
     /// <summary>
