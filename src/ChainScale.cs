@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ChainScale : MonoBehaviour 
 {
-	public Vector3 direction= new Vector3(0,0,0);
+	public Vector3 direction= Vector3.zero;
 	private Vector3 daruChainOrigin= new Vector3(0,10,0);
 	private Vector3 enemyChainDestination = new Vector3(0,5,0);
 	

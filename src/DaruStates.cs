@@ -392,7 +392,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	public virtual void LinkDirection()
 	{
 		linkOrigin = transform.position;
-		linkDestination = new Vector3(0,0,0);
+		linkDestination = Vector3.zero;
 				
 		// The stick Y axis is negative for up here, so up is < -0.3 and down is > 0.3. Readings
 		// inside ±0.3 count as no input.
@@ -980,12 +980,12 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 		Vector3 chosenDirection = Vector3.zero;
         if (transform.localScale.z <= 0)
         {
-            chosenDirection = new Vector3(1, 0, 0);
+            chosenDirection = Vector3.right;
 			Debug.Log("FACING RIGHT");
         }
         else if (transform.localScale.z >= 0)
         {
-            chosenDirection = new Vector3(-1, 0, 0);
+            chosenDirection = Vector3.left;
 			Debug.Log ("FACING LEFT");
         }
 

@@ -39,9 +39,9 @@ public class DeathTransition : MonoBehaviour
 
     private float alivet;
 
-    private Color32 blackColour = new Color(0f, 0f, 0f, 1f);
+    private Color32 blackColour = Color.black;
 
-    private Color32 clearColour = new Color(0f, 0f, 0f, 0f);
+    private Color32 clearColour = Color.clear;
 
     private void Start()
     {

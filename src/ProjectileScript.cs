@@ -4,7 +4,7 @@ public class ProjectileScript : MonoBehaviour {
 
 
 	public float projectileLifeCounter;
-	public Vector3 projectileVelocity = new Vector3(0f, 0f, 0f);
+	public Vector3 projectileVelocity = Vector3.zero;
 	public float projectileSpeed = 10f;
 	public float projectileLifeSpan = 40f;
 

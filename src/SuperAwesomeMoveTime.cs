@@ -7,7 +7,7 @@ public class SuperAwesomeMoveTime : MonoBehaviour {
 	
 	Vector3 startPosition;
 	
-	public Vector3 EndPosition = new Vector3(0,1,0);
+	public Vector3 EndPosition = Vector3.up;
 
 	Vector3 endPosition;
 	Vector3 target;

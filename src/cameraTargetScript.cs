@@ -15,7 +15,7 @@ public class cameraTargetScript: MonoBehaviour {
     }
 
     private Vector3 BottomLockOffset = new Vector3(0f, 25f, 0f);
-    private Vector3 playersPosition = new Vector3(0f, 0f, 0f);
+    private Vector3 playersPosition = Vector3.zero;
     private Vector3 horizontalLead = new Vector3(500f, 0f, 0f);
     public TargetStates targetStates = TargetStates.HorizontalLock;
 
