@@ -591,7 +591,6 @@ public class Daru : DaruStates {
 		}
 			
 		if (playerStatus != ("Dashing")){
-		SuperSpriteAnim anim = Player.GetCurAnim();
 		// A finished chain wraps back to the first hit, but only between swings.
 		if (currentCombo >= comboLimiter && !attackAnimating){
 					Debug.Log ("COMBO RESET");

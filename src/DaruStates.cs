@@ -297,7 +297,6 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	{
 		RaycastHit hit; // A hit for the raycasting. Only used to verify that there is nothing inbetween when linking up.
         Vector3 playerPos = transform.position; // Player position holder.
-        Collider closestCollider = null; // A container for the closest enemy to the player.
         float closestDistance = float.MaxValue; // A container for the comparison of which enemy is closes in relation to the position of Daru.
 
         // linkOffset has to be set by LinkDirection before this call, because the sphere is
@@ -316,7 +315,6 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
             if (sqrDist < closestDistance)
             {
                 closestDistance = sqrDist;
-                closestCollider = collider;
                 velocity.x = 0;
 				velocity.y = 0;
 				linkDestination = collider.transform.position; 
