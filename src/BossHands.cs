@@ -12,18 +12,18 @@ public class BossHands : MonoBehaviour
     public DaruStates daruReference;
 
     /// <summary>
-    /// Bounce breakpoints as fractions of 30.25. Each arc returns to 1 at its end: at B1 (about
+    /// Bounce breakpoints as fractions of 2.75. Each arc returns to 1 at its end: at B1 (about
     /// 0.364), 7.5625 * B1 * B1 is 1.0, and BounceOut(1) is 1.
     /// </summary>
-    private const float B1 = 11f / 30.25f;
-    private const float B2 = 22f / 30.25f;
+    private const float B1 = 1f / 2.75f;
+    private const float B2 = 2f / 2.75f;
 
-    private const float B3 = 16.5f / 30.25f;
+    private const float B3 = 1.5f / 2.75f;
 
-    private const float B4 = 27.5f / 30.25f;
+    private const float B4 = 2.5f / 2.75f;
 
-    private const float B5 = 24.75f / 30.25f;
-    private const float B6 = 28.875f / 30.25f;
+    private const float B5 = 2.25f / 2.75f;
+    private const float B6 = 2.625f / 2.75f;
     
     public enum HandAttacks
     {

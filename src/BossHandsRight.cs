@@ -12,15 +12,15 @@ public class BossHandsRight : MonoBehaviour
     /// Breakpoints of the bounce curve. Every arc ends at 1: at B2 (about 0.727), 7.5625 * (B2 -
     /// B3)^2 + 0.75 is exactly 1.0.
     /// </summary>
-    private const float B1 = 11f / 30.25f;
-    private const float B2 = 22f / 30.25f;
+    private const float B1 = 1f / 2.75f;
+    private const float B2 = 2f / 2.75f;
 
-    private const float B3 = 16.5f / 30.25f;
+    private const float B3 = 1.5f / 2.75f;
 
-    private const float B4 = 27.5f / 30.25f;
+    private const float B4 = 2.5f / 2.75f;
 
-    private const float B5 = 24.75f / 30.25f;
-    private const float B6 = 28.875f / 30.25f;
+    private const float B5 = 2.25f / 2.75f;
+    private const float B6 = 2.625f / 2.75f;
 
 
 
