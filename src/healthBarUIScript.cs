@@ -20,10 +20,10 @@ public class healthBarUIScript: MonoBehaviour {
 	Texture CycleSpecial;
 
 	//scales
-	public float UIScale = 1;
 	/// <summary>
 	/// UIScale divides every drawn size and position, so 2 draws the HUD at half size.
 	/// </summary>
+	public float UIScale = 1;
 	public float UIScaleC = 1.29f;
 
 	public GUIStyle style;
