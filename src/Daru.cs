@@ -304,13 +304,13 @@ public class Daru : DaruStates {
 	public override bool RightWall() {
 		RaycastHit hit;
 		if (velocity.x < -1 || velocity.x > 1) {
-			if (Physics.Raycast (gameObject.transform.position + new Vector3 (2, 0, 0), Vector3.right, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, (int)layerMasks.wallMask)) {
+			if (Physics.Raycast (gameObject.transform.position + new Vector3 (2, 0, 0), Vector3.right, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, layerMasks.wallMask)) {
 				// Only speed into the wall is cleared; moving away keeps its speed.
 				if (velocity.x > 0)
 					velocity.x = 0f;
 
 				return true;
-			} else if (Physics.Raycast (gameObject.transform.position + new Vector3 (2, 0, 0), Vector3.right, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, (int)layerMasks.wallJumpMask)) {	
+			} else if (Physics.Raycast (gameObject.transform.position + new Vector3 (2, 0, 0), Vector3.right, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, layerMasks.wallJumpMask)) {	
 				SlideSoundLogic();
 				if (velocity.x > 0)
 					velocity.x = 0f;
@@ -324,7 +324,7 @@ public class Daru : DaruStates {
 		} else {
 			// Near-still hero: a fixed 1-unit probe for wall-jump walls puts the hero into a
 			// paused wall-cling pose and cancels attacks and dashes.
-			if (Physics.Raycast (gameObject.transform.position + new Vector3 (2, 0, 0), Vector3.right, out hit, 1f, (int)layerMasks.wallJumpMask)) {
+			if (Physics.Raycast (gameObject.transform.position + new Vector3 (2, 0, 0), Vector3.right, out hit, 1f, layerMasks.wallJumpMask)) {
 				SlideSoundLogic();
 				if (velocity.x > 0)
 					velocity.x = 0f;
@@ -351,13 +351,13 @@ public class Daru : DaruStates {
 	public override bool LeftWall() {
 		RaycastHit hit;
 		if (velocity.x < -1 || velocity.x > 1) {
-			if (Physics.Raycast (gameObject.transform.position + new Vector3 (-2, 0, 0), Vector3.left, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, (int)layerMasks.wallMask)) {
+			if (Physics.Raycast (gameObject.transform.position + new Vector3 (-2, 0, 0), Vector3.left, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, layerMasks.wallMask)) {
 				// Multiplying by zero clears speed into the wall, the same as the right-wall
 				// check.
 				if (velocity.x < 0)
 					velocity.x *= 0;
 				return true;
-			} else if (Physics.Raycast (gameObject.transform.position + new Vector3 (-2, 0, 0), Vector3.left, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, (int)layerMasks.wallJumpMask)) {
+			} else if (Physics.Raycast (gameObject.transform.position + new Vector3 (-2, 0, 0), Vector3.left, out hit, Mathf.Abs (velocity.x) * Time.deltaTime, layerMasks.wallJumpMask)) {
 				SlideSoundLogic();
 				if (velocity.x < 0)
 					velocity.x *= 0;
@@ -369,7 +369,7 @@ public class Daru : DaruStates {
 				return true;
 			}
 		} else {
-			if (Physics.Raycast (gameObject.transform.position + new Vector3 (-2, 0, 0), Vector3.left, out hit, 1f, (int)layerMasks.wallJumpMask)) {
+			if (Physics.Raycast (gameObject.transform.position + new Vector3 (-2, 0, 0), Vector3.left, out hit, 1f, layerMasks.wallJumpMask)) {
 				SlideSoundLogic();
 				if (velocity.x < 0)
 					velocity.x *= 0;
@@ -563,7 +563,7 @@ public class Daru : DaruStates {
 	/// </summary>
 	public override bool Standing(){
 		RaycastHit hit;
-		if (Physics.Raycast (gameObject.transform.position + gravityRayOffest, Vector3.down, out hit, 10f, (int)layerMasks.groundMask)) {
+		if (Physics.Raycast (gameObject.transform.position + gravityRayOffest, Vector3.down, out hit, 10f, layerMasks.groundMask)) {
 			gameObject.transform.position = hit.point;
 			TypeOfGround = hit.transform.tag;
 			IsOnTheGround = true;

@@ -301,7 +301,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 
         // linkOffset has to be set by LinkDirection before this call, because the sphere is
         // centred there rather than on Daru.
-        colliders = Physics.OverlapSphere( linkOffset, linkRadius, (int)layerMasks.enemyMask ); // The physics for how close enemies are to Daru and how far the reach is.
+        colliders = Physics.OverlapSphere( linkOffset, linkRadius, layerMasks.enemyMask ); // The physics for how close enemies are to Daru and how far the reach is.
 		if (colliders.Length == 0)
 		{
 			QuestionMark();
@@ -323,7 +323,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 				{
 					// The ray only tests the ceiling layer, up to linkCastDistance. No hit means
 					// the path counts as open.
-					if (!Physics.Raycast(transform.position, (collider.transform.position - transform.position).normalized, out hit, linkCastDistance, (int)layerMasks.ceilingMask)) // If this returns true, then it means that there is no obstacle in the way of the link. This is how island hopping is achieved (sort of in this one.
+					if (!Physics.Raycast(transform.position, (collider.transform.position - transform.position).normalized, out hit, linkCastDistance, layerMasks.ceilingMask)) // If this returns true, then it means that there is no obstacle in the way of the link. This is how island hopping is achieved (sort of in this one.
 					{
 
 						// Timeout. LinkingLerpEnder forces arrival after linkMaximumTime if the
@@ -678,7 +678,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	/// </summary>
 	public virtual void MultiLaunchTest()
 	{
-		colliders = Physics.OverlapSphere(transform.position + Offset, (attackRadius + launchRadiusBonus), (int) layerMasks.enemyMask );
+		colliders = Physics.OverlapSphere(transform.position + Offset, (attackRadius + launchRadiusBonus), layerMasks.enemyMask );
 		if (colliders.Length >= 1)
 		{
 		}
@@ -770,7 +770,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	/// </summary>
 	public virtual void HitTest()
 	{
-		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
+		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, layerMasks.enemyMask );
 		
 		if (colliders.Length >= 1)
 		{
@@ -788,7 +788,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	/// </summary>
 	public virtual void MultiHitTest()
 	{
-		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
+		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, layerMasks.enemyMask );
 		
 		if (colliders.Length >= 1)
 		{
@@ -825,7 +825,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	
 	public virtual void LaunchUpStrike()
 	{
-		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
+		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, layerMasks.enemyMask );
 		
 		int level = chargeLevel;
 		foreach(Collider collider in colliders)
@@ -868,7 +868,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 
 	public virtual void LaunchLeftStrike()
 	{
-		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
+		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, layerMasks.enemyMask );
 		
 		int level = chargeLevel;
 		foreach(Collider collider in colliders)
@@ -899,7 +899,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	}
 	public virtual void LaunchRightStrike()
 	{
-		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, (int) layerMasks.enemyMask );
+		colliders = Physics.OverlapSphere( transform.position + Offset, attackRadius, layerMasks.enemyMask );
 		
 		int level = chargeLevel;
 		foreach(Collider collider in colliders)
@@ -936,7 +936,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	public virtual void DaruFinalAttack()
 	{
 		
-		colliders = Physics.OverlapSphere( transform.position + new Vector3(0,10,0) , FinalAttackRadius, (int) layerMasks.enemyMask );
+		colliders = Physics.OverlapSphere( transform.position + new Vector3(0,10,0) , FinalAttackRadius, layerMasks.enemyMask );
 		
 		foreach(Collider collider in colliders)
 		{
@@ -1191,7 +1191,7 @@ public class DaruStates : GeneralActorClass // Your class inherits from the Acto
 	protected bool Ceiling()
 	{
 			RaycastHit hit;
-			if(Physics.Raycast(this.gameObject.transform.position + new Vector3(0,15,0), Vector3.up, out hit, 7f, (int) layerMasks.ceilingMask) )
+			if(Physics.Raycast(this.gameObject.transform.position + new Vector3(0,15,0), Vector3.up, out hit, 7f, layerMasks.ceilingMask) )
 			{
 			velocity.y = -60f;
 			return true;

@@ -289,7 +289,7 @@ public virtual void AttackPlayer()
 	{
 		//checks a sphere around the enemy for the player
 		
-			colliders = Physics.OverlapSphere(transform.position + Offset, attackRadius, (int)layerMasks.playerMask);
+			colliders = Physics.OverlapSphere(transform.position + Offset, attackRadius, layerMasks.playerMask);
 			// When several player colliders overlap the sphere, the last one found is used.
 			if(colliders.Length >= 1)
 			{
@@ -300,7 +300,7 @@ public virtual void AttackPlayer()
 	{
 		//checks a sphere around the enemy for the player
 		
-			colliders = Physics.OverlapSphere(transform.position + Offset, attackRadius, (int)layerMasks.playerMask);
+			colliders = Physics.OverlapSphere(transform.position + Offset, attackRadius, layerMasks.playerMask);
 		Debug.Log ("LAUNCH " + colliders);
 			if(colliders.Length >= 1)
 			{

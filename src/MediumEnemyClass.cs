@@ -111,7 +111,7 @@ public class MediumEnemyClass : EnemyHitBehaviour
     protected bool Ceiling()
     {
         RaycastHit hit;
-        if (Physics.Raycast(gameObject.transform.position + new Vector3(0, 15,0), Vector3.up, out hit, 7, (int)layerMasks.ceilingMask))
+        if (Physics.Raycast(gameObject.transform.position + new Vector3(0, 15,0), Vector3.up, out hit, 7, layerMasks.ceilingMask))
         {           
                 velocity.y = -60;
                 return true;
