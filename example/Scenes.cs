@@ -548,7 +548,7 @@ public static class Scenes
     {
         GameObject hand = Obj(name, x, 60);
         hand.AddComponent<Renderer>();
-        Box(hand, 60, 30, 0, 0, true);
+        Box(hand, 100, 30, 0, 0, true);
         T script = Add<T>(hand);
         Dictionary<string, Vector3> spots = new Dictionary<string, Vector3>
         {

@@ -308,7 +308,9 @@ public class BossTests
             Assert.True(shook);
             Assert.Equal("Standard", BossControlScript.bossStateTransmitter);
             Assert.False(play.Get<Collider>(attacker).enabled);
-            run(5700); // ten attacks: each hand both slams and sweeps
+            play.Put("Hakumen", -7.5f, 0); // left of the middle, where a sweep's fastest step lands
+            run(5700); // nine attacks: each hand both slams and sweeps, and each costs the hero 10
+            Assert.Equal(0, play.Hero.DaruCurrentHealth);
             Assert.True(looked);
             Assert.InRange(step, 0f, 15f);
 
