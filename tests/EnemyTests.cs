@@ -309,7 +309,7 @@ public class BossTests
             Assert.Equal("Standard", BossControlScript.bossStateTransmitter);
             Assert.False(play.Get<Collider>(attacker).enabled);
             play.Put("Hakumen", -7.5f, 0); // left of the middle, where a sweep's fastest step lands
-            run(5700); // nine attacks: each hand both slams and sweeps, and each costs the hero 10
+            run(5700); // nine attacks, slams and both hands' sweeps, and each costs the hero 10
             Assert.Equal(0, play.Hero.DaruCurrentHealth);
             Assert.True(looked);
             Assert.InRange(step, 0f, 15f);
